@@ -1,0 +1,506 @@
+using System;
+using Microsoft.Xna.Framework;
+using Microsoft.Xna.Framework.Audio;
+using Microsoft.Xna.Framework.Content;
+using Microsoft.Xna.Framework.GamerServices;
+using Microsoft.Xna.Framework.Graphics;
+using Microsoft.Xna.Framework.Input;
+using Microsoft.Xna.Framework.Media;
+using GameStateManagement;
+using Particle3DSample;
+using Highscores2;
+
+namespace ElneNo
+{
+    partial class GameplayScreen : GameScreen
+    {
+        /// <summary>
+        /// Lesson stages in the order they are reached. Any KickHold stage that sees the ball reach
+        /// the floor goes to BallOnGround, which sends the lesson back to Begin.
+        /// </summary>
+        enum TrainingEvent
+        {
+            Begin,
+            BallToss,
+            BallFalling,
+            KickMade,
+            KickHold,
+            BallHit,
+            BallOnGround,
+            BallFall2,
+            KickHold2,
+            BallHit2,
+            BallFall3,
+            StrafeComplete,
+            KickHold3,
+            BallHit3,
+            BallFall4,
+            KickHold4,
+            BallHit4,
+            BallFall5,
+            KickHold5
+        }
+
+
+        /// <summary>
+        /// Advances the kick lesson by at most one stage per call, so it must be called repeatedly.
+        /// The Ball* stages that freeze the ball re-apply the freeze on every call, and each
+        /// KickHold stage restores the motion saved by the BallToss or BallHit stage before it.
+        /// </summary>
+        private void BasicKickTraining()
+        {
+            switch (currentTrainingEvent)
+            {
+                default: break;
+
+                case TrainingEvent.Begin:
+                    ElneNo.GameplayScreen.displayHintMessage = false;
+                    player.ballsRemaining = 5;
+                    GameplayScreen.primaryVictoryConditionCounter = 0;
+                    // Stays in Begin until ball 0 is in play and this screen is active, so the
+                    // lesson does not start behind another screen.
+                    if (ballArray[0].ballInPlay && this.IsActive)
+                    {
+                        currentTrainingEvent = TrainingEvent.BallToss;
+                        ElneNo.GameplayScreen.displayHintMessage = false;
+                    }
+                  break;
+
+                case TrainingEvent.BallToss:
+                    ElneNo.GameplayScreen.displayHintMessage = false;
+                    // Strafing stays off from here until BallFall3 turns it back on for the
+                    // sidestep step.
+                    playerArray[0].disableStrafing = true;
+                    Vector3 bonesScaleLocalScale28; Quaternion bonesScaleLocalRotation28; Vector3 bonesScaleLocalTranslation28;
+                    playerArray[0].bonesWorldSpace[14].Decompose(out bonesScaleLocalScale28, out bonesScaleLocalRotation28, out bonesScaleLocalTranslation28);
+                    // The freeze starts only while velocityY is positive and the ball is below the
+                    // height of bone 14. The ball's motion values are saved here, once, because
+                    // the next stage zeroes them on every call and they could not be read back
+                    // afterwards.
+                    if (ball.velocityY > 0 && ball.ballPositionY < bonesScaleLocalTranslation28.Y)
+                    {
+                        savedGravity = ball.gravity;
+                        savedVelocityY = ball.velocityY;
+                        savedVelocityX = ball.velocityX;
+                        savedMinVelocity = ball.minVelocity;
+                        
+                        SetBackground(Background.Park_BlackAndWhite);
+                        currentTrainingEvent = TrainingEvent.BallFalling;
+                        ElneNo.GameplayScreen.displayHintMessage = true;
+                    }
+                    break;
+                
+                case TrainingEvent.BallFalling:
+                    ElneNo.GameplayScreen.displayHintMessage = true;
+                    hintText = "";
+                    // These are zeroed on every call, not just once, so the ball stays put even if
+                    // something else changes them between calls.
+                    ball.gravity = 0;
+                    ball.velocityY = 0;
+                    ball.velocityX = 0;
+                    ball.minVelocity = 0;
+                    if (player.currentAnimation == SplashScreen.AnimationType.InsideR_4)
+                    {
+                        currentTrainingEvent = TrainingEvent.KickMade;
+                        ElneNo.GameplayScreen.displayHintMessage = true;
+                    }
+                    break;
+
+                case TrainingEvent.KickMade:
+                    ElneNo.GameplayScreen.displayHintMessage = true;
+                    hintText = "";
+
+                    if (player.currentAnimation == SplashScreen.AnimationType.InsideR_4)
+                    {
+                        // Counts the calls made while the kick animation is showing. The count is
+                        // not cleared when the animation stops, so calls add up across separate
+                        // kicks until maxTrainingCounter is reached. It is set back to 0 on
+                        // leaving so the next stage starts from zero.
+                        trainingCounter++;
+                        if (trainingCounter >= maxTrainingCounter)
+                        {
+                            trainingCounter = 0;
+                            currentTrainingEvent = TrainingEvent.KickHold;
+                            ElneNo.GameplayScreen.displayHintMessage = false;
+                        }
+                    }
+                    break;
+
+
+                case TrainingEvent.KickHold:
+                    ElneNo.GameplayScreen.displayHintMessage = false;
+                    
+                    // The saved motion is restored only while velocityY is still exactly 0, which
+                    // is the state the freeze left. Once the restored velocity is non-zero, this
+                    // block is skipped on later calls.
+                    if (ball.velocityY == 0)
+                    {
+                        ball.gravity = savedGravity;
+                        ball.velocityY = savedVelocityY;
+                        ball.velocityX = savedVelocityX;
+                        ball.minVelocity = savedMinVelocity;
+                        SetBackground(Background.Park);
+                    }
+
+                    // A hit moves on to the next freeze point. A ball at or below
+                    // floorPositionOffset without a hit restarts the lesson through BallOnGround.
+                    if (player.recentCollision)
+                    {
+                        currentTrainingEvent = TrainingEvent.BallHit;
+                        ElneNo.GameplayScreen.displayHintMessage = false;
+                    }
+                    else if (ball.ballPositionY <= ball.floorPositionOffset)
+                    {
+                        currentTrainingEvent = TrainingEvent.BallOnGround;
+                        ElneNo.GameplayScreen.displayHintMessage = false;
+                    }
+                    break;
+
+                case TrainingEvent.BallHit:
+                    ElneNo.GameplayScreen.displayHintMessage = false;
+                    Vector3 bonesScaleLocalScale29; Quaternion bonesScaleLocalRotation29; Vector3 bonesScaleLocalTranslation29;
+                    playerArray[0].bonesWorldSpace[14].Decompose(out bonesScaleLocalScale29, out bonesScaleLocalRotation29, out bonesScaleLocalTranslation29);
+                    if (ball.velocityY > 0 && ball.ballPositionY < bonesScaleLocalTranslation29.Y)
+                    {
+                        savedGravity = ball.gravity;
+                        savedVelocityY = ball.velocityY;
+                        savedVelocityX = ball.velocityX;
+                        savedMinVelocity = ball.minVelocity;
+                        
+                        SetBackground(Background.Park_BlackAndWhite);
+                    
+                        currentTrainingEvent = TrainingEvent.BallFall2;
+                        ElneNo.GameplayScreen.displayHintMessage = true;
+                    }
+                    
+                    break;
+
+                case TrainingEvent.BallOnGround:
+                    ElneNo.GameplayScreen.displayHintMessage = false;
+                    // Waits until the ball leaves play before going back to Begin, which sets
+                    // ballsRemaining back to 5 and clears primaryVictoryConditionCounter.
+                    if (!ballArray[0].ballInPlay)
+                    {
+                        currentTrainingEvent = TrainingEvent.Begin;
+                    }
+                    break;
+
+                case TrainingEvent.BallFall2:
+                    ElneNo.GameplayScreen.displayHintMessage = true;
+                    ball.gravity = 0;
+                    ball.velocityY = 0;
+                    ball.velocityX = 0;
+                    ball.minVelocity = 0;
+                    // From here on, a kick with either foot counts. BallFalling accepts only
+                    // InsideR_4.
+                    if (player.currentAnimation == SplashScreen.AnimationType.InsideL_4
+                        || player.currentAnimation == SplashScreen.AnimationType.InsideR_4)
+                    {
+                        trainingCounter++;
+                        if (trainingCounter >= maxTrainingCounter)
+                        {
+                            trainingCounter = 0;
+                            currentTrainingEvent = TrainingEvent.KickHold2;
+                            ElneNo.GameplayScreen.displayHintMessage = false;
+                        }
+                    }
+                    break;
+
+
+                case TrainingEvent.KickHold2:
+                    ElneNo.GameplayScreen.displayHintMessage = false;
+
+                    if (ball.velocityY == 0)
+                    {
+                        ball.gravity = savedGravity;
+                        ball.velocityY = savedVelocityY;
+                        ball.velocityX = savedVelocityX;
+                        ball.minVelocity = savedMinVelocity;
+                        SetBackground(Background.Park);
+                    }
+
+                    if (player.recentCollision)
+                    {
+                        currentTrainingEvent = TrainingEvent.BallHit2;
+                        ElneNo.GameplayScreen.displayHintMessage = false;
+                    }
+                    else if (ball.ballPositionY <= ball.floorPositionOffset)
+                    {
+                        currentTrainingEvent = TrainingEvent.BallOnGround;
+                        ElneNo.GameplayScreen.displayHintMessage = false;
+                    }
+                    break;
+
+                case TrainingEvent.BallHit2:
+                    ElneNo.GameplayScreen.displayHintMessage = false;
+                    Vector3 bonesScaleLocalScale30; Quaternion bonesScaleLocalRotation30; Vector3 bonesScaleLocalTranslation30;
+                    playerArray[0].bonesWorldSpace[14].Decompose(out bonesScaleLocalScale30, out bonesScaleLocalRotation30, out bonesScaleLocalTranslation30);
+                    if (ball.velocityY > 0 && ball.ballPositionY < bonesScaleLocalTranslation30.Y)
+                    {
+                        savedGravity = ball.gravity;
+                        savedVelocityY = ball.velocityY;
+                        savedVelocityX = ball.velocityX;
+                        savedMinVelocity = ball.minVelocity;
+                        
+                        SetBackground(Background.Park_BlackAndWhite);
+
+                        currentTrainingEvent = TrainingEvent.BallFall3;
+                        ElneNo.GameplayScreen.displayHintMessage = true;
+                    }
+                    
+                    break;
+
+                case TrainingEvent.BallFall3:
+                    ElneNo.GameplayScreen.displayHintMessage = true;
+                    hintText = "";
+                    playerArray[0].disableStrafing = false;
+                    ball.gravity = 0;
+                    ball.velocityY = 0;
+                    ball.velocityX = 0;
+                    ball.minVelocity = 0;
+                    // The move counts only once a strafe animation has played and then ended.
+                    // playerStrafed records that it started, and the next call with a different
+                    // animation moves on.
+                    if (player.currentAnimation == SplashScreen.AnimationType.Stand_StrafeL
+                        || player.currentAnimation == SplashScreen.AnimationType.Stand_StrafeR)
+                    {
+                        playerStrafed = true;
+                    }
+                    else if (playerStrafed)
+                    {
+                        currentTrainingEvent = TrainingEvent.StrafeComplete;
+                        ElneNo.GameplayScreen.displayHintMessage = true;
+                    }
+                    break;
+
+                case TrainingEvent.StrafeComplete:
+                    ElneNo.GameplayScreen.displayHintMessage = true;
+                    hintText = "";
+                    if (player.currentAnimation == SplashScreen.AnimationType.InsideR_4
+                        || player.currentAnimation == SplashScreen.AnimationType.InsideL_4)
+                    {
+                        trainingCounter++;
+                        if (trainingCounter >= maxTrainingCounter)
+                        {
+                            trainingCounter = 0;
+                            currentTrainingEvent = TrainingEvent.KickHold3;
+                            ElneNo.GameplayScreen.displayHintMessage = false;
+                        }
+                    }
+                    break;
+
+                case TrainingEvent.KickHold3:
+                    ElneNo.GameplayScreen.displayHintMessage = false;
+
+                    if (ball.velocityY == 0)
+                    {
+                        ball.gravity = savedGravity;
+                        ball.velocityY = savedVelocityY;
+                        ball.velocityX = savedVelocityX;
+                        ball.minVelocity = savedMinVelocity;
+                        SetBackground(Background.Park);
+                    }
+
+                    if (player.recentCollision)
+                    {
+                        currentTrainingEvent = TrainingEvent.BallHit3;
+                        ElneNo.GameplayScreen.displayHintMessage = false;
+                    }
+                    else if (ball.ballPositionY <= ball.floorPositionOffset)
+                    {
+                        currentTrainingEvent = TrainingEvent.BallOnGround;
+                        ElneNo.GameplayScreen.displayHintMessage = false;
+                    }
+                    break;
+
+                case TrainingEvent.BallHit3:
+                    ElneNo.GameplayScreen.displayHintMessage = false;
+                    Vector3 bonesScaleLocalScale31; Quaternion bonesScaleLocalRotation31; Vector3 bonesScaleLocalTranslation31;
+                    playerArray[0].bonesWorldSpace[14].Decompose(out bonesScaleLocalScale31, out bonesScaleLocalRotation31, out bonesScaleLocalTranslation31);
+                    if (ball.velocityY > 0 && ball.ballPositionY < bonesScaleLocalTranslation31.Y)
+                    {
+                        savedGravity = ball.gravity;
+                        savedVelocityY = ball.velocityY;
+                        savedVelocityX = ball.velocityX;
+                        savedMinVelocity = ball.minVelocity;
+                        
+                        SetBackground(Background.Park_BlackAndWhite);
+
+                        currentTrainingEvent = TrainingEvent.BallFall4;
+                        ElneNo.GameplayScreen.displayHintMessage = true;
+                    }
+
+                    break;
+
+                case TrainingEvent.BallFall4:
+                    ElneNo.GameplayScreen.displayHintMessage = true;
+                    hintText = "";
+                    ball.gravity = 0;
+                    ball.velocityY = 0;
+                    ball.velocityX = 0;
+                    ball.minVelocity = 0;
+                    if (player.currentAnimation == SplashScreen.AnimationType.InsideR_4
+                        || player.currentAnimation == SplashScreen.AnimationType.InsideL_4)
+                    {
+                        trainingCounter++;
+                        if (trainingCounter >= maxTrainingCounter)
+                        {
+                            trainingCounter = 0;
+                            currentTrainingEvent = TrainingEvent.KickHold4;
+                            ElneNo.GameplayScreen.displayHintMessage = false;
+                        }
+                    }
+                    break;
+
+                case TrainingEvent.KickHold4:
+                    ElneNo.GameplayScreen.displayHintMessage = false;
+
+                    if (ball.velocityY == 0)
+                    {
+                        ball.gravity = savedGravity;
+                        ball.velocityY = savedVelocityY;
+                        ball.velocityX = savedVelocityX;
+                        ball.minVelocity = savedMinVelocity;
+                        SetBackground(Background.Park);
+                    }
+
+                    if (player.recentCollision)
+                    {
+                        currentTrainingEvent = TrainingEvent.BallHit4;
+                        ElneNo.GameplayScreen.displayHintMessage = false;
+                    }
+                    else if (ball.ballPositionY <= ball.floorPositionOffset)
+                    {
+                        currentTrainingEvent = TrainingEvent.BallOnGround;
+                        ElneNo.GameplayScreen.displayHintMessage = false;
+                    }
+                    break;
+
+                case TrainingEvent.BallHit4:
+                    ElneNo.GameplayScreen.displayHintMessage = false;
+                    Vector3 bonesScaleLocalScale32; Quaternion bonesScaleLocalRotation32; Vector3 bonesScaleLocalTranslation32;
+                    playerArray[0].bonesWorldSpace[14].Decompose(out bonesScaleLocalScale32, out bonesScaleLocalRotation32, out bonesScaleLocalTranslation32);
+                    if (ball.velocityY > 0 && ball.ballPositionY < bonesScaleLocalTranslation32.Y)
+                    {
+                        savedGravity = ball.gravity;
+                        savedVelocityY = ball.velocityY;
+                        savedVelocityX = ball.velocityX;
+                        savedMinVelocity = ball.minVelocity;
+                        
+                        SetBackground(Background.Park_BlackAndWhite);
+
+                        currentTrainingEvent = TrainingEvent.BallFall5;
+                        ElneNo.GameplayScreen.displayHintMessage = true;
+                    }
+                    
+                    break;
+
+                case TrainingEvent.BallFall5:
+                    ElneNo.GameplayScreen.displayHintMessage = true;
+                    hintText = "";
+                    ball.gravity = 0;
+                    ball.velocityY = 0;
+                    ball.velocityX = 0;
+                    ball.minVelocity = 0;
+                    if (player.currentAnimation == SplashScreen.AnimationType.InsideR_4
+                        || player.currentAnimation == SplashScreen.AnimationType.InsideL_4)
+                    {
+                        trainingCounter++;
+                        if (trainingCounter >= maxTrainingCounter)
+                        {
+                            trainingCounter = 0;
+                            currentTrainingEvent = TrainingEvent.KickHold5;
+                            ElneNo.GameplayScreen.displayHintMessage = false;
+                        }
+                    }
+                    break;
+
+                case TrainingEvent.KickHold5:
+                    ElneNo.GameplayScreen.displayHintMessage = false;
+
+                        // These run without the velocityY check the other KickHold stages use, so
+                        // the saved motion is restored on the first call here. After that the
+                        // module is switched off, which ends the lesson.
+                        ball.gravity = savedGravity;
+                        ball.velocityY = savedVelocityY;
+                        ball.velocityX = savedVelocityX;
+                        ball.minVelocity = savedMinVelocity;
+                        SetBackground(Background.Park);
+                        trainingModuleActive = false;
+                    break;
+            }
+        }
+
+        
+
+
+
+        /// <summary>
+        /// Scores how far apart the two players keep the ball, as a fraction of the widest spread
+        /// their borders allow. With fewer than two players it returns 0.
+        /// </summary>
+        public static float CalculateMultiplayerDistance(bool perfectAccuracy)
+        {
+            // Writes ballArray[0] into the shared ball field, so every other user of that field
+            // sees this ball afterwards.
+            ball = ElneNo.GameplayScreen.ballArray[0];
+            float averageScore = 0;
+            if (ElneNo.GameplayScreen.playerArray.Length > 1)
+            {
+                float idealDistance = 0;
+                for (int i = 0; i < ElneNo.GameplayScreen.playerArray.Length; i++)
+                {
+                    // Each player adds the size of the border on their own side of centre. For
+                    // example, players with borders at 4 and -4 give an idealDistance of 8.
+                    if (ElneNo.GameplayScreen.playerArray[i].avatarPosition > 0)
+                    {
+                        idealDistance += Math.Abs(ElneNo.GameplayScreen.playerArray[i].movementBorderRight);
+                    }
+                    else
+                    {
+                        idealDistance += Math.Abs(ElneNo.GameplayScreen.playerArray[i].movementBorderLeft);
+                    }
+                }
+                // Only players 0 and 1 make up the actual spread, but idealDistance sums every
+                // player in the array.
+                float playerDistance = Math.Abs(ElneNo.GameplayScreen.playerArray[0].avatarPosition) + Math.Abs(ElneNo.GameplayScreen.playerArray[1].avatarPosition);
+                if (!perfectAccuracy)
+                {
+                    int playerIndex = 0;
+                    int goalie = 1;
+
+                    // The player on the ball's side is measured where they stand, and the other
+                    // player is treated as the goalie. A ballPositionX of exactly 0 counts as
+                    // player 1's side.
+                    if (ball.ballPositionX >= 0)
+                    {
+                        playerIndex = 1;
+                        goalie = 0;
+                    }
+                    float goalieCenter = (ElneNo.GameplayScreen.playerArray[goalie].movementBorderLeft + ElneNo.GameplayScreen.playerArray[goalie].movementBorderRight) / 2;
+                    // Predicts where the goalie should stand: the middle of their range, moved
+                    // against the ball's drift by the drift's share of maxDrift times half the
+                    // range width. For example, borders -4 and -2 give a centre of -3 and a
+                    // half-width of 1. A velocityX of half of maxDrift then gives -3.5.
+                    float goaliePosition = goalieCenter - (ball.velocityX / ball.maxDrift) * Math.Abs(ElneNo.GameplayScreen.playerArray[goalie].movementBorderRight - goalieCenter);
+                    // Keeps the predicted spot inside the goalie's borders, since a drift beyond
+                    // maxDrift would push it past them.
+                    if (goaliePosition < ElneNo.GameplayScreen.playerArray[goalie].movementBorderLeft)
+                    {
+                        goaliePosition = ElneNo.GameplayScreen.playerArray[goalie].movementBorderLeft;
+                    }
+                    else if (goaliePosition > ElneNo.GameplayScreen.playerArray[goalie].movementBorderRight)
+                    {
+                        goaliePosition = ElneNo.GameplayScreen.playerArray[goalie].movementBorderRight;
+                    }
+                    playerDistance = Math.Abs(ElneNo.GameplayScreen.playerArray[playerIndex].avatarPosition) + Math.Abs(goaliePosition);
+                }
+                // For example, the player at 3 and the goalie at -3.5 with an idealDistance of 8
+                // give 6.5 / 8 = 0.8125.
+                averageScore = playerDistance / idealDistance;
+            }
+            return averageScore;
+        }
+        
+    }
+}
