@@ -27,7 +27,7 @@ namespace ElneNo
         /// <summary>
         /// Constructor
         /// </summary>
-        public BombSparkEffect(ParticleSystem smokeTrailParticles, ParticleSystem sparkTrailParticles)
+        public BombSparkEffect(Particle3DSample.ParticleSystem smokeTrailParticles, Particle3DSample.ParticleSystem sparkTrailParticles)
         {
             // GameplayScreen.ball is overwritten as a side effect. ballArray must hold at least
             // one ball.

@@ -30,6 +30,9 @@ namespace ElneNo
             graphics.PreferredBackBufferHeight = 720;
 
             graphics.PreferMultiSampling = true;
+            // MonoGame first asks for 32 samples, which few OpenGL drivers offer; the Xbox 360
+            // multisamples at 4x.
+            graphics.PreparingDeviceSettings += (sender, e) => e.GraphicsDeviceInformation.PresentationParameters.MultiSampleCount = 4;
 
             // Create the screen manager component.
             screenManager = new ScreenManager(this);

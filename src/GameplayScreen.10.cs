@@ -15,7 +15,6 @@ using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.GamerServices;
 using Microsoft.Xna.Framework.Input;
 using Particle3DSample;
-using HighscoreService;
 #endregion
 
 namespace ElneNo

@@ -3,12 +3,8 @@ using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.GamerServices;
 using Microsoft.Xna.Framework.Content;
 using Microsoft.Xna.Framework.Input;
-using Microsoft.Xna.Framework.Storage;
 using Microsoft.Xna.Framework.Audio;
-using CustomAnimation;
 using Microsoft.Xna.Framework.Media;
-using Microsoft.Xna.Framework.Net;
-using Microsoft.Xna.Framework.Video;
 using Microsoft.Xna.Framework.Input.Touch;
 
 namespace ElneNo
@@ -27,7 +23,8 @@ namespace ElneNo
             GameplayScreen,
             WinScreen,
             FailScreen,
-            ScoreDetails
+            ScoreDetails,
+            GameIntro
         }
         /// <summary>
         /// Stall Training Event

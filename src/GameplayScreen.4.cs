@@ -20,35 +20,6 @@ namespace ElneNo
 {
     partial class GameplayScreen : GameScreen
     {
-        #region Fields
-        //Stall Training Event
-        public enum StallTrainingEvent
-        {           
-            ChallengeStart,
-            BallTossed,         
-            Begin,                  
-            BallStalled,           
-            StallExtended,          
-            ExtensionReleased,
-            BallHit,
-            BallOnGround,
-        }
-
-        //Extended Trick Training Event
-        public enum ExtendedTrickTrainingEvent
-        {
-            ChallengeStart,
-            BallTossed,
-            Begin,
-            BallStalled,
-            StallExtended,
-            ExtensionReleased,
-            BallHit,
-            BallOnGround,
-        }
-
-        #endregion
-
         #region Update and Draw
         /**************************************************************
         * function NewKickCheck

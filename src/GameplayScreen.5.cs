@@ -6,7 +6,6 @@ using Microsoft.Xna.Framework.GamerServices;
 using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Input;
 using Microsoft.Xna.Framework.Media;
-using GameStateManagement;
 using Particle3DSample;
 using Highscores2;
 
@@ -14,32 +13,6 @@ namespace ElneNo
 {
     partial class GameplayScreen : GameScreen
     {
-        /// <summary>
-        /// Lesson stages in the order they are reached. Any KickHold stage that sees the ball reach
-        /// the floor goes to BallOnGround, which sends the lesson back to Begin.
-        /// </summary>
-        enum TrainingEvent
-        {
-            Begin,
-            BallToss,
-            BallFalling,
-            KickMade,
-            KickHold,
-            BallHit,
-            BallOnGround,
-            BallFall2,
-            KickHold2,
-            BallHit2,
-            BallFall3,
-            StrafeComplete,
-            KickHold3,
-            BallHit3,
-            BallFall4,
-            KickHold4,
-            BallHit4,
-            BallFall5,
-            KickHold5
-        }
 
 
         /// <summary>

@@ -98,7 +98,7 @@ namespace ElneNo
                 }
 
                 //localize
-                Vector3 translation = player.avatarPosition;
+                Vector3 translation;
 
                 //create the offset matrix that will take us from the right hand to just in front of right hand
                 Matrix offset;

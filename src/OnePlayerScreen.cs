@@ -68,7 +68,7 @@ namespace ElneNo
             {
                 // The mode goes in a static field rather than the constructor, so it must be set
                 // before the gameplay screen is created.
-                GameplayScreen.currentGameMode = GameplayScreen.GameMode.SinglePlayer;
+                GameplayScreen.currentGameMode = GameplayScreen.GameMode.Basic_InsideKick_1;
 
                 ScreenManager.AddScreen(new GameplayScreen(), e.PlayerIndex);
                 ExitScreen();

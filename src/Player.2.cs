@@ -36,7 +36,7 @@ namespace ElneNo
                 // Stick and face-button choices are taken only when the player is not in the
                 // middle of a stall. The reach mapping, ball drop, look cycling and stall handling
                 // below sit outside this block and run in every stall state.
-                if ((stallStatus == StallState.NotStalling) || (stallStatus == StallState.StallBallLaunched))
+                if ((stallStatus == StallState.None) || (stallStatus == StallState.StallBallLaunched))
                 {
                     #region STRAFING CONTROL
                     // strafe left or right if the appropriate thumbstick is set in that direction

@@ -6,8 +6,6 @@ using Microsoft.Xna.Framework.Input;
 using Microsoft.Xna.Framework.Audio;
 using Microsoft.Xna.Framework.GamerServices;
 using Particle3DSample;
-using Microsoft.Xna.Framework.Avatar;
-using AvatarCustomAnimation;
 
 namespace ElneNo
 {

@@ -11,19 +11,6 @@ namespace ElneNo
 {
     partial class Player
     {
-        public enum StallState
-        {
-            None,
-            StallRequested,
-            StallAnimBegun,
-            StallAnimFinished,
-            StallLaunchRequested,
-            StallLaunchAnimBegun,
-            StallLaunchAnimFinished,
-            StallBallLaunched
-        };
-
-
         //bone world space
         public void BonesToWorldSpace(AvatarRenderer renderer, CustomAvatarAnimationPlayer animation, List<Matrix> boneToUpdate)
         {

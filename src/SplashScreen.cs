@@ -18,9 +18,6 @@ using Microsoft.Xna.Framework.GamerServices;
 using Microsoft.Xna.Framework.Content;
 using Microsoft.Xna.Framework.Media;
 using Microsoft.Xna.Framework.Audio;
-using Microsoft.Xna.Framework.Storage;
-using Microsoft.Xna.Framework.Net;
-using Microsoft.Xna.Framework.Avatar;
 using CustomAvatarAnimation;
 using Highscores2;
 using System.Globalization;
@@ -292,7 +289,8 @@ namespace ElneNo
             ExplosionReactR, // 127
             ExplosionReactL, // 128
             WinPose, // 129 
-            LosePose // 130
+            LosePose, // 130
+            None
         }
 
         // Classwide instance of the content class.
@@ -586,10 +584,9 @@ namespace ElneNo
             // XACT audio init
             audioEngine = new AudioEngine(@"Content\GameAudio.xgs");
             waveBank_FX = new WaveBank(audioEngine, @"Content\Wave Bank Fx.xwb");
-            // The music bank is opened with an offset and packet size, which makes it a streaming
-            // wave bank. Music is read from disk as it plays instead of being held in memory like
-            // the effects bank.
-            waveBank_Music = new WaveBank(audioEngine, @"Content\Wave Bank Music.xwb", 0, 2);
+            // The music bank is held in memory like the effects bank: MonoGame cannot play
+            // streaming wave banks.
+            waveBank_Music = new WaveBank(audioEngine, @"Content\Wave Bank Music.xwb");
 
 
             soundBank = new SoundBank(audioEngine, @"Content\Sound Bank.xsb");
