@@ -168,10 +168,10 @@ namespace ElneNo.Tests
         /// </summary>
         internal MainMenuScreen MainMenu()
         {
-            SplashScreen splash = Find<SplashScreen>();
-            if (splash != null)
+            // Once, after the boot: wait for the loading and press Start.
+            if (Top is SplashScreen)
             {
-                Until(() => SplashScreen.customAnimations.All(a => a != null) && splash.IsActive);
+                Until(() => SplashScreen.customAnimations.All(a => a != null));
                 Frames(5);
                 Press(Buttons.Start);
                 Until(() => Find<MainMenuScreen>() != null);
@@ -186,6 +186,47 @@ namespace ElneNo.Tests
             Until(() => Top.ScreenState == ScreenState.Active);
             return (MainMenuScreen)Top;
         }
+
+        /// <summary>
+        /// From the main menu through the Join screen, as players would: each pad signs in with A,
+        /// joins with A and readies with A. One pad opens the single-player menu, two the
+        /// two-player menu.
+        /// </summary>
+        internal MenuScreen JoinedMenu(int players)
+        {
+            MainMenu();
+            if (players == 2)
+                Press(Buttons.DPadDown);
+            Press(Buttons.A);
+            Until(() => Top is SignInScreen && Top.IsActive);
+            for (int pad = 0; pad < players; pad++)
+            {
+                if (Get(() => Gamer.SignedInGamers[(PlayerIndex)pad]) == null)
+                    Press((PlayerIndex)pad, Buttons.A);
+                Press((PlayerIndex)pad, Buttons.A);
+                Press((PlayerIndex)pad, Buttons.A);
+            }
+            Until(() => Top is MenuScreen && Top.ScreenState == ScreenState.Active);
+            return (MenuScreen)Top;
+        }
+
+        /// <summary>
+        /// The second virtual controller (player two), attached on first use.
+        /// </summary>
+        public VirtualPad PadTwo
+        {
+            get
+            {
+                if (padTwo == null)
+                {
+                    padTwo = Get(() => new VirtualPad());
+                    Until(() => GamePad.GetState(PlayerIndex.Two).IsConnected);
+                }
+                return padTwo;
+            }
+        }
+
+        VirtualPad padTwo;
 
         public void Dispose()
         {
