@@ -131,7 +131,8 @@ namespace ElneNo.Tests
             DateTime end = DateTime.Now.AddSeconds(seconds);
             while (!Get(condition))
             {
-                Assert.True(DateTime.Now < end, "Timed out waiting for the game");
+                Assert.True(DateTime.Now < end, "Timed out waiting for the game; screens: " +
+                    string.Join(", ", All.Select(s => s.GetType().Name + " " + s.ScreenState)));
                 Frames(1);
             }
         }
@@ -163,23 +164,53 @@ namespace ElneNo.Tests
         }
 
         /// <summary>
-        /// Brings the game to the main menu over its background, as after a fresh start, with
-        /// every other screen gone.
+        /// Removes every screen but the splash screens, which the game never removes: their
+        /// content (the ball models among it) lives as long as they do.
+        /// </summary>
+        void Clear()
+        {
+            foreach (GameScreen screen in Screens.GetScreens())
+                if (!(screen is SplashScreen))
+                    Screens.RemoveScreen(screen);
+        }
+
+        /// <summary>
+        /// As at boot: a new splash screen on top, its loading still to run.
+        /// </summary>
+        internal SplashScreen Boot()
+        {
+            return Get(() =>
+            {
+                Clear();
+                SplashScreen.customAnimations[(int)SplashScreen.AnimationType.LosePose] = null;
+                SplashScreen splash = new SplashScreen();
+                Screens.AddScreen(splash, null);
+                return splash;
+            });
+        }
+
+        /// <summary>
+        /// Waits for the splash screen's loading to end (its last chunk holds LosePose) and
+        /// presses Start, which opens the main menu.
+        /// </summary>
+        internal void PressStart()
+        {
+            Until(() => SplashScreen.customAnimations.All(a => a != null));
+            Frames(5);
+            Press(Buttons.Start);
+            Until(() => Find<MainMenuScreen>() != null);
+        }
+
+        /// <summary>
+        /// Brings the game to the main menu over its background, as after a fresh start.
         /// </summary>
         internal MainMenuScreen MainMenu()
         {
-            // Once, after the boot: wait for the loading and press Start.
             if (Top is SplashScreen)
-            {
-                Until(() => SplashScreen.customAnimations.All(a => a != null));
-                Frames(5);
-                Press(Buttons.Start);
-                Until(() => Find<MainMenuScreen>() != null);
-            }
+                PressStart();
             Do(() =>
             {
-                foreach (GameScreen screen in Screens.GetScreens())
-                    Screens.RemoveScreen(screen);
+                Clear();
                 Screens.AddScreen(new BackgroundScreen(), null);
                 Screens.AddScreen(new MainMenuScreen(), null);
             });
@@ -208,6 +239,25 @@ namespace ElneNo.Tests
             }
             Until(() => Top is MenuScreen && Top.ScreenState == ScreenState.Active);
             return (MenuScreen)Top;
+        }
+
+        /// <summary>
+        /// After a game has been chosen: continues through its popups, as a player presses A,
+        /// until play begins.
+        /// </summary>
+        internal GameplayScreen Play()
+        {
+            Until(() => Find<GameplayScreen>() != null);
+            DateTime end = DateTime.Now.AddSeconds(30);
+            while (!Get(() => GameplayScreen.activeScreen == GameplayScreen.GameScreenState.GameplayScreen &&
+                              GameplayScreen.readyForInput && Top is GameplayScreen))
+            {
+                Assert.True(DateTime.Now < end, "Play did not begin");
+                if (Top is ObjectivesScreen)
+                    Press(Buttons.A);
+                Frames(10);
+            }
+            return (GameplayScreen)Top;
         }
 
         /// <summary>

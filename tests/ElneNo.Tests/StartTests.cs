@@ -1,4 +1,3 @@
-using System.Linq;
 using Microsoft.Xna.Framework.Input;
 using Xunit;
 
@@ -14,27 +13,17 @@ namespace ElneNo.Tests
         [Fact]
         public void LoadingRunsToTheEndThenStartOpensTheMainMenuWithItsMusic()
         {
-            // As at boot: the splash screen alone.
-            SplashScreen splash = host.Get(() =>
-            {
-                foreach (GameScreen screen in host.Screens.GetScreens())
-                    host.Screens.RemoveScreen(screen);
-                SplashScreen.customAnimations[(int)SplashScreen.AnimationType.LosePose] = null;
-                SplashScreen s = new SplashScreen();
-                host.Screens.AddScreen(s, null);
-                return s;
-            });
+            host.Boot();
 
-            // Start is ignored until every chunk has loaded; the last chunk holds LosePose.
+            // Start is ignored until every chunk has loaded.
             host.Press(Buttons.Start);
             Assert.Null(host.Find<MainMenuScreen>());
 
-            host.Until(() => SplashScreen.customAnimations.All(a => a != null));
-            host.Frames(3);
-            host.Press(Buttons.Start);
-            host.Until(() => host.Find<MainMenuScreen>() != null);
+            host.PressStart();
 
-            Assert.IsType<BackgroundScreen>(host.All[1]);
+            GameScreen[] screens = host.All;
+            Assert.IsType<MainMenuScreen>(screens[screens.Length - 1]);
+            Assert.IsType<BackgroundScreen>(screens[screens.Length - 2]);
             Assert.True(host.Get(() => SplashScreen.musicCue.IsPlaying));
         }
     }
