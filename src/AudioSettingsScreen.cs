@@ -307,7 +307,7 @@ namespace ElneNo {
             Vector2 messagePosition = new Vector2(ScreenManager.GraphicsDevice.Viewport.Width / 2, ScreenManager.GraphicsDevice.Viewport.Height / 5);
             Vector2 messageOrigin = font.MeasureString(message) / 2;
             // TransitionAlpha is divided by 255 to scale the colour to a 0 to 1 factor.
-            Color mesageColor = Color.White * (TransitionAlpha / 255);
+            Color mesageColor = Color.White * (TransitionAlpha / 255f);
             float messageScaleMod = 1.35f;
 
             messagePosition.Y -= time * 100;
