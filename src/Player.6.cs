@@ -460,7 +460,7 @@ namespace ElneNo
             int boost = 0;
             // A repeated kick or the first kick of a rally scores the base value; a mirrored kick
             // on the other foot is a crossover worth 3, and any other change is worth 5.
-            if(currentHitAnimation == previousHitAnimation || previousHitAnimation == SplashScreen.AnimationType.None)
+            if(currentHitAnimation == previousHitAnimation || previousHitAnimation == SplashScreen.AnimationType.None || previousHitAnimation == SplashScreen.AnimationType.Stand)
             {
                 boost = 1;
                 hitScoreColor = GameplayScreen.basicHitColor;
