@@ -432,11 +432,10 @@ namespace ElneNo
                                 currentGameMode = GameMode.Basic_InsideKick_1;
                                 totalCumulativeScore = 0;
                                 controllingPlayer.bestRallyAllTime = 0;
-                                // ControllingPlayer.Value throws if no controlling player is set,
-                                // so this reset needs a controlling player. It deletes the
-                                // "Challenge" saves for that signed-in gamer after the score and
-                                // best rally are cleared in memory.
-                                Highscores2.Storage.Instance.DeletePlayerSaves(Gamer.SignedInGamers[ControllingPlayer.Value].ToString(), "Challenge");
+                                // It deletes the "Challenge" saves under the name the last save
+                                // used (the gamertag, or "Guest") after the score and best rally
+                                // are cleared in memory.
+                                Highscores2.Storage.Instance.DeletePlayerSaves(playerName, "Challenge");
 
                                 fadeOutApplause = true;
 
