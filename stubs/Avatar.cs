@@ -2,7 +2,7 @@
 // AvatarDescription, AvatarRenderer, AvatarExpression and its enums), which MonoGame does not
 // have. Every gamer gets a valid description at once, and the renderer, like XNA's on Windows,
 // draws nothing. Its skeleton is a plain 71-bone figure about 1.1 units tall, standing on y = 0
-// and facing -Z, so the game's bone arithmetic (feet 21 and 23, right hand 45) finds real places.
+// and facing +Z, so the game's bone arithmetic (feet 21 and 23, right hand 45) finds real places.
 #region Using Statements
 using System;
 using System.Collections.Generic;
@@ -149,12 +149,16 @@ namespace Microsoft.Xna.Framework.GamerServices
         static readonly ReadOnlyCollection<int> parentBones;
 
         /// <summary>
-        /// Builds the skeleton. Each bone is a translation from its parent, in metres, with no
-        /// turn, so every bone keeps the axes of the avatar: +Y up, -Z forward and +X to the
+        /// Builds the skeleton. The root turns the figure half round, so it faces +Z as XNA's
+        /// avatars do; the game turns it back and sees it from behind, its right side on the
+        /// right of the screen. Every other bone is a translation from its parent, in metres, with
+        /// no turn, so every bone keeps the axes of the avatar: +Y up, -Z forward and +X to the
         /// avatar's right. Every parent has a lower index than its child. Standing in the bind
         /// pose the feet (21 right, 23 left) are 2 cm above the ground, 10 cm either side of the
-        /// middle; the right hand (45) is 21 cm to the right at 0.58 m, 14 cm forward; the right
-        /// shoulder (14) is at 0.80 m and the top of the head (20) at 1.10 m.
+        /// middle; the right hand (45) holds the bag in front of the body at 0.58 m, 14 cm forward
+        /// and 9.5 cm to the left of the middle, where the toss clip would leave it (the tossed
+        /// bag drifts right, and the first lesson wants it down on the left foot's inside kick);
+        /// the right shoulder (14) is at 0.80 m and the top of the head (20) at 1.10 m.
         /// </summary>
         static AvatarRenderer()
         {
@@ -182,9 +186,9 @@ namespace Microsoft.Xna.Framework.GamerServices
             bone(7, -0.10f, 0f, 0f);            // 13 left shoulder
             bone(8, 0.10f, 0f, 0f);             // 14 right shoulder
             bone(13, -0.04f, -0.14f, 0f);       // 15 left elbow
-            bone(14, 0.04f, -0.14f, 0f);        // 16 right elbow
+            bone(14, -0.05f, -0.12f, -0.06f);   // 16 right elbow
             bone(15, -0.02f, -0.05f, -0.10f);   // 17 left wrist
-            bone(16, 0.02f, -0.05f, -0.10f);    // 18 right wrist
+            bone(16, -0.15f, -0.07f, -0.07f);   // 18 right wrist
             bone(12, 0f, 0.03f, -0.07f);        // 19 jaw
             bone(12, 0f, 0.18f, 0f);            // 20 top of the head
             bone(11, 0f, -0.06f, -0.04f);       // 21 right foot
@@ -198,7 +202,7 @@ namespace Microsoft.Xna.Framework.GamerServices
             bone(19, 0f, -0.01f, -0.01f);       // 29 lips
             bone(17, -0.01f, -0.03f, -0.04f);   // 30 left hand
             AddFingers(bone, 30, -1f);          // 31-44 left fingers
-            bone(18, 0.01f, -0.03f, -0.04f);    // 45 right hand
+            bone(18, -0.035f, -0.03f, -0.01f);  // 45 right hand
             AddFingers(bone, 45, 1f);           // 46-59 right fingers
             bone(30, 0f, -0.02f, -0.02f);       // 60 left hand prop
             bone(45, 0f, -0.02f, -0.02f);       // 61 right hand prop
@@ -211,6 +215,8 @@ namespace Microsoft.Xna.Framework.GamerServices
             bone(12, -0.09f, 0.06f, 0f);        // 68 left ear
             bone(12, 0.09f, 0.06f, 0f);         // 69 right ear
             bone(12, 0f, 0.05f, -0.10f);        // 70 nose
+
+            pose[0] = Matrix.CreateRotationY(MathHelper.Pi);  // 0 root: the half turn to face +Z
 
             parentBones = parents.AsReadOnly();
             bindPose = pose.AsReadOnly();

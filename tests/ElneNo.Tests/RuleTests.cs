@@ -23,8 +23,8 @@ namespace ElneNo.Tests
 
         // The animations are blank, so the avatar (at x 0) stands in the stand-in skeleton's bind
         // pose. The left inside kick (InsideL_4, what X gives with the bag on the left) then tests
-        // the bag against spheres on the right foot (bone 21): its second at (-0.01, 0.16), its
-        // third, which only the wide levels use, at (0.02, 0.24); radius 0.04, as the bag.
+        // the bag against spheres on the right foot (bone 21): its second at (0.01, 0.16), its
+        // third, which only the wide levels use, at (-0.02, 0.24); radius 0.04, as the bag.
         static readonly Vector2 footSphere = new Vector2(-0.01f, 0.16f);
 
         /// <summary>

@@ -169,11 +169,10 @@ namespace ElneNo.Tests
 
             // LB tosses the bag; X held as it falls to the foot kicks it back up. The animations
             // are blank, so the avatar keeps its bind pose and a kick connects by timing alone:
-            // once the kick's clip (InsideL_4, as the bag starts on the left) has run to its end
-            // while X is still held, Player.AnimationManager tests it against the bag every frame
-            // (CollisionCheck, spheres on the right foot, bone 21, at x -0.01/0.02, height
-            // 0.16/0.24). The bag leaves the hand at x -0.185 and drifts right; it falls past
-            // x -0.07 at that height, well after the 0.9 s the kick takes to get there.
+            // once the kick's clip has run to its end while X is still held,
+            // Player.AnimationManager tests it against the bag every frame (CollisionCheck,
+            // spheres about the foot). The bag leaves the hand at x -0.12 and falls past them
+            // well after the 0.9 s the kick takes to get there.
             Play.Toss(host, player);
             Play.Hold(host, Buttons.X, () => player.totalHits == 1);
             host.Until(() => Play.Field<string>(game, "numHitsText") == "HITS:  1");
