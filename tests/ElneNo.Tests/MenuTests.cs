@@ -88,11 +88,7 @@ namespace ElneNo.Tests
         [Fact]
         public void OptionsOpenTheControlsAndTwoPagesOfCredits()
         {
-            host.MainMenu();
-            host.Press(Buttons.DPadDown);
-            host.Press(Buttons.DPadDown);
-            host.Press(Buttons.A);
-            host.Until(() => host.Top is OptionsMenuScreen && host.Top.IsActive);
+            Options();
 
             host.Press(Buttons.A);
             Assert.IsType<ControlScreen>(host.Top);
@@ -116,11 +112,7 @@ namespace ElneNo.Tests
         [Fact]
         public void SettingsAreSavedOnAcceptAndRestoredAtTheNextStart()
         {
-            host.MainMenu();
-            host.Press(Buttons.DPadDown);
-            host.Press(Buttons.DPadDown);
-            host.Press(Buttons.A);
-            host.Until(() => host.Top is OptionsMenuScreen && host.Top.IsActive);
+            Options();
             host.Press(Buttons.DPadDown);
             host.Press(Buttons.A);
             host.Until(() => host.Top is AudioSettingsScreen && host.Top.IsActive);
@@ -150,6 +142,15 @@ namespace ElneNo.Tests
             Assert.Equal(1.2f, SplashScreen.maxMusicVolume, 3);
             Assert.False(SplashScreen.vibrationActive);
             Assert.Equal(1.2f * 0.4f, SplashScreen.lowMusicVolume, 3);
+        }
+
+        void Options()
+        {
+            host.MainMenu();
+            host.Press(Buttons.DPadDown);
+            host.Press(Buttons.DPadDown);
+            host.Press(Buttons.A);
+            host.Until(() => host.Top is OptionsMenuScreen && host.Top.IsActive);
         }
 
         void Stick(VirtualPad.Axis axis, float value)
