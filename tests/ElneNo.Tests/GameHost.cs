@@ -242,25 +242,6 @@ namespace ElneNo.Tests
         }
 
         /// <summary>
-        /// After a game has been chosen: continues through its popups, as a player presses A,
-        /// until play begins.
-        /// </summary>
-        internal GameplayScreen Play()
-        {
-            Until(() => Find<GameplayScreen>() != null);
-            DateTime end = DateTime.Now.AddSeconds(30);
-            while (!Get(() => GameplayScreen.activeScreen == GameplayScreen.GameScreenState.GameplayScreen &&
-                              GameplayScreen.readyForInput && Top is GameplayScreen))
-            {
-                Assert.True(DateTime.Now < end, "Play did not begin");
-                if (Top is ObjectivesScreen)
-                    Press(Buttons.A);
-                Frames(10);
-            }
-            return (GameplayScreen)Top;
-        }
-
-        /// <summary>
         /// The second virtual controller (player two), attached on first use.
         /// </summary>
         public VirtualPad PadTwo

@@ -210,9 +210,8 @@ namespace ElneNo.Tests
         public void PauseResumesOrQuitsToTheMenuAfterConfirmation()
         {
             host.JoinedMenu(1);
-            host.Press(Buttons.DPadDown);
-            host.Press(Buttons.A);
-            host.Play();
+            Play.FromMenu(host, 1);
+            Play.Continue(host);
 
             host.Press(Buttons.Start);
             Assert.IsType<PauseMenuScreen>(host.Top);

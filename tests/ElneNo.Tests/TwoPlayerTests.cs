@@ -34,7 +34,7 @@ namespace ElneNo.Tests
         [Fact]
         public void FootbagNetServerScoresWhenTheBagLandsOverTheNetAndNinePointsWin()
         {
-            Play(0, PlayerIndex.One);
+            StartGame(0, PlayerIndex.One);
             Assert.Equal(Mode.Multiplayer_FootbagNet, GameplayScreen.currentGameMode);
             Assert.Equal(2, GameplayScreen.maxConsecutiveHits);
 
@@ -66,7 +66,7 @@ namespace ElneNo.Tests
             Guide.IsTrialMode = false;
             try
             {
-                GameplayScreen game = Play(1, PlayerIndex.One);
+                GameplayScreen game = StartGame(1, PlayerIndex.One);
                 Assert.Equal(Mode.Multiplayer_HotPotato, GameplayScreen.currentGameMode);
 
                 // Shortcut: the bomb is put down on the right-hand player's side rather than
@@ -75,15 +75,15 @@ namespace ElneNo.Tests
 
                 host.Until(() => GameplayScreen.currentGameMode == Mode.Win_HotPotato);
                 Assert.True(host.Get(() => GameplayScreen.camera.shaking));
-                Assert.InRange(host.Get(() => PieceTests.LiveParticles(Peek<ParticleSystem>(game, "explosion"))), 20, 25);
+                Assert.InRange(host.Get(() => PieceTests.LiveParticles(Play.Field<ParticleSystem>(game, "explosion"))), 20, 25);
                 host.Until(() => GameplayScreen.displayVictoryScreen);
-                Assert.Equal(1, Peek<int>(game, "bombScorePlayer0"));
-                Assert.Equal(0, Peek<int>(game, "bombScorePlayer1"));
+                Assert.Equal(1, Play.Field<int>(game, "bombScorePlayer0"));
+                Assert.Equal(0, Play.Field<int>(game, "bombScorePlayer1"));
 
                 Tap(host.PadOne, Buttons.A, () => GameplayScreen.currentGameMode == Mode.Multiplayer_HotPotato);
                 host.Until(() => !GameplayScreen.displayVictoryScreen && !GameplayScreen.resetLevel);
                 Assert.False(GameplayScreen.ball.ballInPlay);
-                Assert.Equal(1, Peek<int>(game, "bombScorePlayer0"));
+                Assert.Equal(1, Play.Field<int>(game, "bombScorePlayer0"));
             }
             finally
             {
@@ -97,7 +97,7 @@ namespace ElneNo.Tests
             Guide.IsTrialMode = false;
             try
             {
-                Play(2, PlayerIndex.One);
+                StartGame(2, PlayerIndex.One);
                 Player[] players = GameplayScreen.playerArray;
                 Assert.Equal(Mode.Multiplayer_HeadToHead, GameplayScreen.currentGameMode);
                 Assert.NotSame(players[0].ball, players[1].ball);
@@ -140,7 +140,7 @@ namespace ElneNo.Tests
             try
             {
                 // Player two picks the mode, so its gamertag comes first until the names are sorted.
-                Play(3, PlayerIndex.Two);
+                StartGame(3, PlayerIndex.Two);
                 Player[] players = GameplayScreen.playerArray;
                 Assert.Equal(Mode.Multiplayer_TeamFreestyle, GameplayScreen.currentGameMode);
                 Assert.Equal("Player 2", players[0].gamerTag);
@@ -172,22 +172,14 @@ namespace ElneNo.Tests
         /// From the two-player menu, picks the entry with the given pad and continues through the
         /// objectives until play is open.
         /// </summary>
-        GameplayScreen Play(int entry, PlayerIndex pad)
+        GameplayScreen StartGame(int entry, PlayerIndex pad)
         {
             Assert.NotNull(host.PadTwo);
             host.JoinedMenu(2);
             for (int i = 0; i < entry; i++)
                 host.Press(Buttons.DPadDown);
             host.Press(pad, Buttons.A);
-            host.Until(() => host.Top is ObjectivesScreen);
-            DateTime end = DateTime.Now.AddSeconds(20);
-            while (host.Get(() => host.Top is ObjectivesScreen && !host.Top.IsExiting))
-            {
-                Assert.True(DateTime.Now < end, "The objectives did not close");
-                host.Press(pad, Buttons.A);
-                host.Frames(10);
-            }
-            host.Until(() => host.Top is GameplayScreen && GameplayScreen.readyForInput);
+            Play.Continue(host);
             return host.Find<GameplayScreen>();
         }
 
@@ -217,15 +209,6 @@ namespace ElneNo.Tests
                 pad.Set(button, false);
                 host.Frames(3);
             }
-        }
-
-        /// <summary>
-        /// Reads a private field of the game, such as the bomb scores and the explosion.
-        /// </summary>
-        static T Peek<T>(object target, string field)
-        {
-            return (T)target.GetType().GetField(field, System.Reflection.BindingFlags.NonPublic |
-                System.Reflection.BindingFlags.Instance).GetValue(target);
         }
     }
 }
