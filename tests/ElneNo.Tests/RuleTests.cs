@@ -274,6 +274,7 @@ namespace ElneNo.Tests
                     // Released: launched at the stall speed, with two bonus hits to come.
                     host.PadOne.Set(VirtualPad.Axis.RightTrigger, 0f);
                     host.Until(() => Player.stallStatus == StallState.None);
+                    host.Frames(1);
                     Assert.False(Player.stallInProgress);
                     Assert.Equal(2, Player.stallBonusHitsRemaining);
                     Assert.Equal(new[] { StallState.StallRequested, StallState.StallAnimBegun, StallState.StallAnimFinished,
