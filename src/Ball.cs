@@ -365,7 +365,7 @@ namespace ElneNo
                 // maxVelocity 0.06 turns 90.
                 ballRotationValueX += velocityX * 1500;
                 if (ballRotationValueX > 360) ballRotationValueX -= 360;
-                if (ballRotationValueX < 360) ballRotationValueX += 360;
+                if (ballRotationValueX < 0) ballRotationValueX += 360;
 
                 if (velocityX != 0)
                 {
@@ -373,7 +373,7 @@ namespace ElneNo
                     // sideways, whatever its speed or direction.
                     ballRotationValueY += 0.6f;
                     if (ballRotationValueY > 360) ballRotationValueY -= 360;
-                    if (ballRotationValueY < 360) ballRotationValueY += 360;
+                    if (ballRotationValueY < 0) ballRotationValueY += 360;
                 }
             }
         }

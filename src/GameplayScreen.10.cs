@@ -350,7 +350,7 @@ namespace ElneNo
                             float nameLength = ScreenManager.Font.MeasureString(playerArray[winner].gamerTag).X * 1.2f;
                             if (nameLength < ScreenManager.Font.MeasureString(playerArray[loser].gamerTag).X * 1.2f) nameLength = ScreenManager.Font.MeasureString(playerArray[loser].gamerTag).X * 1.2f;
 
-                            float scoreLength = ScreenManager.Font.MeasureString(playerArray[winner].totalPlayerScore.ToString("#,#")).X * 1.2f;
+                            float scoreLength = ScreenManager.Font.MeasureString(playerArray[winner].totalPlayerScore.ToString("#,0")).X * 1.2f;
 
                             // The box width is 100 padding, plus the name column, a 50 gap and the
                             // score column. For example, names 200 wide and a score 80 wide give
@@ -623,8 +623,11 @@ namespace ElneNo
                         // The world matrix is rebuilt from the updated position so the avatar is
                         // drawn where it was pushed. Rotation and translation must both be rebuilt
                         // each time, because World is replaced, not adjusted.
-                        playerArray[loser].avatarRenderer.World = Matrix.CreateRotationY(MathHelper.ToRadians(180 + playerArray[loser].avatarPosition * -playerArray[loser].movementRotationModifyer));
-                        playerArray[loser].avatarRenderer.World *= Matrix.CreateTranslation(new Vector3(playerArray[loser].avatarPosition, playerArray[loser].avatarPositionY, 0f));
+                        if (playerArray[loser].avatarRenderer != null)
+                        {
+                            playerArray[loser].avatarRenderer.World = Matrix.CreateRotationY(MathHelper.ToRadians(180 + playerArray[loser].avatarPosition * -playerArray[loser].movementRotationModifyer));
+                            playerArray[loser].avatarRenderer.World *= Matrix.CreateTranslation(new Vector3(playerArray[loser].avatarPosition, playerArray[loser].avatarPositionY, 0f));
+                        }
 
                         // The winner flinches toward whichever side the blast came from.
                         if (ball.ballPositionX > playerArray[winner].avatarPosition)

@@ -488,7 +488,7 @@ namespace ElneNo
                         playerArray[i].avatarRenderer.World *= shadowMatrix;
                         playerArray[i].avatarRenderer.View = view;
                         playerArray[i].avatarRenderer.Projection = projection;
-                        playerArray[i].avatarRenderer.Draw(playerArray[i].currentBoneTransforms, player.customExpression);
+                        playerArray[i].avatarRenderer.Draw(playerArray[i].currentBoneTransforms, playerArray[i].customExpression);
 
                         // The avatar's real transform must be back in place before the normal
                         // avatar pass uses this renderer.

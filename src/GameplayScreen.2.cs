@@ -245,8 +245,7 @@ namespace ElneNo
                         // 1.15 for player 2.
                         player.ball.ballPositionX = player.startPosition;
 
-                        // The two sides start with different ball counts (7 here, 14 for player
-                        // 2).
+                        // Both sides start with 7 balls.
                         player.startingBalls = 7;
                         player.extraWideCollisionDetection = true;
                         player.baseHitValue = 100;
@@ -264,7 +263,7 @@ namespace ElneNo
                         player.startPosition = 1.15f;
                         ballArray[1].ballPositionX = player.startPosition;
                         player.ball = ballArray[1]; //ball2
-                        player.startingBalls = 14;
+                        player.startingBalls = 7;
 
                         player.extraWideCollisionDetection = true;
                         player.baseHitValue = 100;
@@ -353,7 +352,7 @@ namespace ElneNo
                     else
                     {
                         player.movementBorderLeft = 0.5f; //player 2 movement boundries
-                        player.movementBorderRight = 1.6f;
+                        player.movementBorderRight = 1.8f;
                         player.startPosition = 1.15f;
                     }
                     // Set after the random graphic chosen above. lockBallGraphic keeps it from

@@ -81,8 +81,8 @@ namespace ElneNo
                                 }
                                 SaveGameMode = "Challenge";
                                 saveScore = GameplayScreen.totalCumulativeScore;
-                                // The saved rally for Challenge is the all-time best, while the
-                                // note passed to the Highscore below is this session's best rally.
+                                // The saved rally for Challenge is the all-time best; it is the
+                                // note passed to the Highscore below.
                                 saveRally = player.bestRallyAllTime;
                                 break;
                         }
@@ -94,12 +94,12 @@ namespace ElneNo
                             playerName = Microsoft.Xna.Framework.GamerServices.Gamer.SignedInGamers[this.ControllingPlayer.Value].ToString();
                             if (currentGameMode == GameMode.Multiplayer_TeamFreestyle)
                             {
-                                // Both team members' slots are read without a null check, so Team
-                                // Freestyle expects both controllers to have signed-in gamers.
+                                // Both team members' tags are used, so a guest partner is saved
+                                // as "Guest".
                                 string[] names = 
                                 { 
-                                    Microsoft.Xna.Framework.GamerServices.Gamer.SignedInGamers[playerArray[0].playerControllerID].ToString(),
-                                    Microsoft.Xna.Framework.GamerServices.Gamer.SignedInGamers[playerArray[1].playerControllerID].ToString()
+                                    playerArray[0].gamerTag,
+                                    playerArray[1].gamerTag
                                 };
                                 // Sorting gives the same team name whichever player controls, so
                                 // scores for a pair group together.
@@ -118,7 +118,7 @@ namespace ElneNo
                             SaveGameMode,
                             saveScore,
                             (int)currentGameMode,
-                            player.bestRally.ToString(System.Globalization.CultureInfo.InvariantCulture)
+                            saveRally.ToString(System.Globalization.CultureInfo.InvariantCulture)
                             );
                         // Add it to the storage
                         Highscores2.Storage.Instance.AddHighscore(currentSave, false);

@@ -241,6 +241,7 @@ namespace ElneNo
                     }
                     else if (playerStrafed)
                     {
+                        playerStrafed = false;
                         currentTrainingEvent = TrainingEvent.StrafeComplete;
                         ElneNo.GameplayScreen.displayHintMessage = true;
                     }

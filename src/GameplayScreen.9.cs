@@ -182,7 +182,10 @@ namespace ElneNo {
                         // current player.
                         for (int j = 0; j < playerArray.Length; j++)
                         {
-                            playerArray[j].avatarRenderer.View = camera.View;
+                            if (playerArray[j].avatarRenderer != null)
+                            {
+                                playerArray[j].avatarRenderer.View = camera.View;
+                            }
                         }
 
                     }

@@ -58,7 +58,7 @@ namespace ElneNo
 
         public ObjectivesScreen(GameplayScreen.GameScreenState activeScreen)
         {
-            for (int index = 0; index > GameplayScreen.ballArray.Length; index++)
+            for (int index = 0; index < GameplayScreen.ballArray.Length; index++)
             {
                 GameplayScreen.ballArray[index].ballKickedOffScreen = false;
             }
@@ -1018,7 +1018,7 @@ namespace ElneNo
 
                         // The help prompt is anchored to the bottom-left of the title-safe area,
                         // and its text is offset 36 pixels to clear the glyph.
-                        Vector2 helpBottomLeft = new Vector2(ScreenManager.GraphicsDevice.Viewport.TitleSafeArea.Left, ScreenManager.GraphicsDevice.Viewport.TitleSafeArea.Bottom) - spriteFont.MeasureString(helpButtonText) * buttonTextScale;
+                        Vector2 helpBottomLeft = new Vector2(ScreenManager.GraphicsDevice.Viewport.TitleSafeArea.Left, ScreenManager.GraphicsDevice.Viewport.TitleSafeArea.Bottom - spriteFont.MeasureString(helpButtonText).Y * buttonTextScale);
 
                         spriteBatch.DrawString(SplashScreen.buttonFont, "(", helpBottomLeft + new Vector2(0, -20), color, 0,
                                                 Vector2.Zero, buttonScale, SpriteEffects.None, 0);
@@ -1406,7 +1406,7 @@ namespace ElneNo
                                 message = GameplayScreen.hoopScore + "";
                             }
                             playerColumn = position.X + 375;
-                            spriteBatch.DrawString(SplashScreen.counterFont, message, new Vector2(playerColumn - SplashScreen.counterFont.MeasureString(message).X, position.Y + 9), Color.LightSteelBlue, 0, Vector2.Zero, scale, SpriteEffects.None, 0);
+                            spriteBatch.DrawString(SplashScreen.counterFont, message, new Vector2(playerColumn - SplashScreen.counterFont.MeasureString(message).X * scale, position.Y + 9), Color.LightSteelBlue, 0, Vector2.Zero, scale, SpriteEffects.None, 0);
 
                             scale = 1;
                             message = "Rally Bonus:";
@@ -1433,7 +1433,7 @@ namespace ElneNo
                             {
                                 message = (GameplayScreen.hoopScore * GameplayScreen.rallyBonusValue).ToString("#,#");
                             }
-                            spriteBatch.DrawString(SplashScreen.counterFont, message, new Vector2(playerColumn - SplashScreen.counterFont.MeasureString(message).X, position.Y + 9), Color.LightSteelBlue, 0, Vector2.Zero, scale, SpriteEffects.None, 0);
+                            spriteBatch.DrawString(SplashScreen.counterFont, message, new Vector2(playerColumn - SplashScreen.counterFont.MeasureString(message).X * scale, position.Y + 9), Color.LightSteelBlue, 0, Vector2.Zero, scale, SpriteEffects.None, 0);
 
                             scale = 1;
                             message = "Total:";
@@ -1447,7 +1447,7 @@ namespace ElneNo
                             scale = 1.2f;
                             message = GameplayScreen.totalCumulativeScore.ToString("#,#");
 
-                            spriteBatch.DrawString(SplashScreen.counterFont, message, new Vector2(playerColumn - SplashScreen.counterFont.MeasureString(message).X, position.Y + 9), Color.Yellow, 0, Vector2.Zero, scale, SpriteEffects.None, 0);
+                            spriteBatch.DrawString(SplashScreen.counterFont, message, new Vector2(playerColumn - SplashScreen.counterFont.MeasureString(message).X * scale, position.Y + 9), Color.Yellow, 0, Vector2.Zero, scale, SpriteEffects.None, 0);
 
                             scale = 0.75f;
                             message = "Continue";

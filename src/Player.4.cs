@@ -333,7 +333,6 @@ namespace ElneNo
                                     case SplashScreen.AnimationType.InsideKickL_ReadyR:
                                     case SplashScreen.AnimationType.InsideKickR_ReadyL:
                                     case SplashScreen.AnimationType.OutsideKickR_ReadyR:
-                                    case SplashScreen.AnimationType.ReadyL_OutsideKickL:
                                     case SplashScreen.AnimationType.OutsideKickL_ReadyL:
                                         break;
 
@@ -386,6 +385,7 @@ namespace ElneNo
                                     // grouping: inside kicks use the opposite ready side.
                                     case SplashScreen.AnimationType.ReadyL_ToeL:
                                     case SplashScreen.AnimationType.ReadyL_InsideKickR:
+                                    case SplashScreen.AnimationType.ReadyL_OutsideKickL:
                                     case SplashScreen.AnimationType.InsideR_1:
                                     case SplashScreen.AnimationType.InsideR_2:
                                     case SplashScreen.AnimationType.InsideR_3:

@@ -276,9 +276,9 @@ namespace ElneNo
                 }
 
                 // The sideways push points toward the opposite side. For example, a player at a
-                // positive x sends the bag at maxDrift × −9.5 × distance factor, and a player at a
-                // negative x sends it the other way. The factor depends on whether the mode is
-                // team freestyle.
+                // positive x sends the bag at maxDrift × 9.5 × distance factor, which the ball's
+                // position takes away, and a player at a negative x sends it the other way. The
+                // factor depends on whether the mode is team freestyle.
                 float xDistance = 9.5f;
 
                 if (avatarPosition > 0)

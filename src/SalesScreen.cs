@@ -213,7 +213,8 @@ namespace ElneNo
             exitingScreen = true;
 
 
-            // Start playing the appropriate opening music
+            // Start playing the appropriate opening music, in place of any still playing
+            SplashScreen.musicCategory.Stop(AudioStopOptions.Immediate);
             SplashScreen.musicCue = SplashScreen.soundBank.GetCue("MusicMenuLoop");
             SplashScreen.musicCategory.SetVolume(SplashScreen.musicVolume);
             SplashScreen.musicCue.Play();

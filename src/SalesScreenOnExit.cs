@@ -160,8 +160,9 @@ namespace ElneNo
         public override void Update(GameTime gameTime, bool otherScreenHasFocus, bool coveredByOtherScreen)
         {
             // Once the game leaves trial mode, for example after buying, the player returns to the
-            // main menu instead of being asked to buy again.
-            if (!Guide.IsTrialMode)
+            // main menu instead of being asked to buy again. The menu is added once, not on each
+            // frame of the transition off.
+            if (!Guide.IsTrialMode && !IsExiting)
             {
                 ScreenManager.AddScreen(new ElneNo.MainMenuScreen(), null);
                 GameplayScreen.closeGame = true;

@@ -113,8 +113,10 @@ namespace ElneNo
             // buttons were pressed on the A button
             if (input.IsNewButtonPress(Buttons.A, null, out playerIndex))
             {
-                // Request to sign someone in if its not to many people
-                if (SignedInGamer.SignedInGamers[playerIndex] == null && numPlayersSignedIn < numberofPlayers)
+                // Request to sign someone in if its not to many people and they haven't joined
+                // as a guest
+                if (SignedInGamer.SignedInGamers[playerIndex] == null && numPlayersSignedIn < numberofPlayers
+                    && !signedInPlayers.Any(joined => joined.playerControllerID == playerIndex))
                 {
                     // bring up the signin menu for that controller
                     int numGamers = numberofPlayers;

@@ -179,6 +179,19 @@ namespace ElneNo.Tests
             host.Press(Buttons.A);
             host.Until(() => host.Top is SalesScreenOnExit);
             Assert.True(Guide.IsTrialMode);
+
+            // Bought while it shows: one main menu takes its place.
+            int menus = host.All.OfType<MainMenuScreen>().Count();
+            try
+            {
+                Guide.IsTrialMode = false;
+                host.Until(() => host.Find<SalesScreenOnExit>() == null);
+                Assert.Equal(menus + 1, host.All.OfType<MainMenuScreen>().Count());
+            }
+            finally
+            {
+                Guide.IsTrialMode = true;
+            }
         }
 
         [Fact]

@@ -118,11 +118,14 @@ namespace ElneNo.Tests
                 Player.ballsRemaining = 1;
                 Ball.ballInPlay = true;
                 Ball.ballPositionY = Ball.floorPositionOffset;
+                Ball.ballKickedOffScreen = true;
             });
 
             ObjectivesScreen popup = Play.Popup(host);
             Assert.Equal((GameScreenState)result, Play.Field<GameScreenState>(popup, "desiredScreen"));
             Assert.Equal(0, Player.ballsRemaining);
+            // The popup puts out the flaming bag.
+            Assert.False(Ball.ballKickedOffScreen);
         }
 
         [Theory]

@@ -31,6 +31,7 @@ namespace ElneNo.Tests
             // (Player.CollisionCheck -> GameplayScreen.UpdateVictoryCondition).
             host.Do(() =>
             {
+                GameplayScreen.playerArray[0].bestRallyAllTime = 12;
                 GameplayScreen.primaryVictoryConditionCounter = GameplayScreen.primaryVictoryConditionGoal - 1;
                 GameplayScreen.playerArray[0].currentHitAnimation = SplashScreen.AnimationType.ReadyL_InsideKickR;
                 GameplayScreen.UpdateVictoryCondition();
@@ -48,10 +49,12 @@ namespace ElneNo.Tests
             Assert.Equal(3, GameplayScreen.primaryVictoryConditionGoal);
             Assert.Equal(3, GameplayScreen.secondaryVictoryConditionGoal);
 
-            // Next time the ladder starts where it was left.
+            // Next time the ladder starts where it was left, with the best rally of all time
+            // though this session's was lower.
             host.JoinedMenu(1);
             Play.FromMenu(host, 0);
             Assert.Equal(GameMode.Basic_InsideKick_2, GameplayScreen.currentGameMode);
+            Assert.Equal(12, GameplayScreen.playerArray[0].bestRallyAllTime);
         }
 
         [Fact]

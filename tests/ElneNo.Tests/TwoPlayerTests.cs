@@ -1,4 +1,6 @@
 using System;
+using System.Collections.Generic;
+using System.Reflection;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.GamerServices;
 using Microsoft.Xna.Framework.Input;
@@ -70,13 +72,22 @@ namespace ElneNo.Tests
                 Assert.Equal(Mode.Multiplayer_HotPotato, GameplayScreen.currentGameMode);
 
                 // Shortcut: the bomb is put down on the right-hand player's side rather than
-                // kicked there.
-                host.Do(() => Land(GameplayScreen.ball, 1f));
+                // kicked there. That player's avatar is still loading (no renderer) through the
+                // blast, the shake and the results, and arrives before the next round.
+                Player right = GameplayScreen.playerArray[1];
+                AvatarRenderer renderer = right.avatarRenderer;
+                host.Do(() =>
+                {
+                    right.avatarRenderer = null;
+                    Land(GameplayScreen.ball, 1f);
+                });
 
                 host.Until(() => GameplayScreen.currentGameMode == Mode.Win_HotPotato);
                 Assert.True(host.Get(() => GameplayScreen.camera.shaking));
                 Assert.InRange(host.Get(() => PieceTests.LiveParticles(Play.Field<ParticleSystem>(game, "explosion"))), 20, 25);
                 host.Until(() => GameplayScreen.displayVictoryScreen);
+                host.Frames(5);
+                host.Do(() => right.avatarRenderer = renderer);
                 Assert.Equal(1, Play.Field<int>(game, "bombScorePlayer0"));
                 Assert.Equal(0, Play.Field<int>(game, "bombScorePlayer1"));
 
@@ -101,6 +112,8 @@ namespace ElneNo.Tests
                 Player[] players = GameplayScreen.playerArray;
                 Assert.Equal(Mode.Multiplayer_HeadToHead, GameplayScreen.currentGameMode);
                 Assert.NotSame(players[0].ball, players[1].ball);
+                Assert.Equal(7, players[0].ballsRemaining);
+                Assert.Equal(7, players[1].ballsRemaining);
                 Assert.Equal(90f, GameplayScreen.timeRemaining);
 
                 // Both toss their bags; the clock starts with the first toss.
@@ -161,6 +174,56 @@ namespace ElneNo.Tests
                 Assert.Equal("Player 1 & Player 2", GameplayScreen.currentSave.Gamertag);
                 Assert.Contains(GameplayScreen.currentSave,
                     Highscores2.Storage.Instance.QueryHighscores(null, "Team Freestyle", null, null, 5));
+            }
+            finally
+            {
+                Guide.IsTrialMode = true;
+            }
+        }
+
+        [Fact]
+        public void AGuestJoinedWithXReadiesWithAAndTeamFreestyleIsSavedUnderGuest()
+        {
+            Guide.IsTrialMode = false;
+            try
+            {
+                // Player one's pad has a profile and player two's has none.
+                Assert.NotNull(host.PadTwo);
+                host.Do(() =>
+                {
+                    if (Gamer.SignedInGamers[PlayerIndex.One] == null)
+                        Guide.ShowSignIn(1, false);
+                    ((List<SignedInGamer>)typeof(Gamer).GetField("signedInList", BindingFlags.NonPublic | BindingFlags.Static)
+                        .GetValue(null)).RemoveAll(gamer => gamer.PlayerIndex == PlayerIndex.Two);
+                });
+                host.MainMenu();
+                host.Press(Buttons.DPadDown);
+                host.Press(Buttons.A);
+                host.Until(() => host.Top is SignInScreen && host.Top.IsActive);
+
+                // The guest joins and readies before player one has joined.
+                host.Press(PlayerIndex.Two, Buttons.X);
+                host.Press(PlayerIndex.Two, Buttons.A);
+                Assert.Null(Gamer.SignedInGamers[PlayerIndex.Two]);
+                host.Press(Buttons.A);
+                host.Press(Buttons.A);
+                host.Until(() => host.Top is TwoPlayerScreen && host.Top.IsActive);
+
+                for (int i = 0; i < 3; i++)
+                    host.Press(Buttons.DPadDown);
+                host.Press(Buttons.A);
+                Play.Continue(host);
+                Player[] players = GameplayScreen.playerArray;
+                Assert.Equal(Mode.Multiplayer_TeamFreestyle, GameplayScreen.currentGameMode);
+                Assert.Equal("Guest", players[1].gamerTag);
+
+                // Shortcut: two of the three bags are already spent.
+                host.Do(() => players[0].ballsRemaining = 1);
+                host.PadOne.Set(Buttons.LeftShoulder, true);
+                host.Frames(3);
+                host.PadOne.Set(Buttons.LeftShoulder, false);
+                host.Until(() => host.Top is ObjectivesScreen);
+                Assert.Equal("Guest & Player 1", GameplayScreen.currentSave.Gamertag);
             }
             finally
             {
