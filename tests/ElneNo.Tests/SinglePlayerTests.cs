@@ -288,10 +288,12 @@ namespace ElneNo.Tests
         }
 
         /// <summary>
-        /// LB, held until the toss begins.
+        /// LB, once the bag is back in the hand (an earlier press is ignored), held until the toss
+        /// begins.
         /// </summary>
         internal static void Toss(GameHost host, Player player)
         {
+            host.Until(() => !player.ball.ballInPlay && player.ballInHand && player.ball.ballReplacementDelayCounter == 0);
             Hold(host, Buttons.LeftShoulder, () => player.currentAnimation == SplashScreen.AnimationType.Stand_BallToss);
         }
 
