@@ -219,9 +219,7 @@ namespace ElneNo.Tests
 
                 // Shortcut: two of the three bags are already spent.
                 host.Do(() => players[0].ballsRemaining = 1);
-                host.PadOne.Set(Buttons.LeftShoulder, true);
-                host.Frames(3);
-                host.PadOne.Set(Buttons.LeftShoulder, false);
+                Play.Toss(host, players[0]);
                 host.Until(() => host.Top is ObjectivesScreen);
                 Assert.Equal("Guest & Player 1", GameplayScreen.currentSave.Gamertag);
             }
