@@ -37,19 +37,19 @@ namespace ElneNo
                                 switch (expressionSelector)
                                 {
                                     case 0:
-                                        player.customExpression.Mouth = Microsoft.Xna.Framework.GamerServices.AvatarMouth.Laughing;
-                                        player.customExpression.RightEyebrow = Microsoft.Xna.Framework.GamerServices.AvatarEyebrow.Raised;
-                                        player.customExpression.LeftEyebrow = Microsoft.Xna.Framework.GamerServices.AvatarEyebrow.Raised;
+                                        player.customExpression.Mouth = AvatarMouth.Laughing;
+                                        player.customExpression.RightEyebrow = AvatarEyebrow.Raised;
+                                        player.customExpression.LeftEyebrow = AvatarEyebrow.Raised;
                                         break;
                                     case 1:
-                                        player.customExpression.Mouth = Microsoft.Xna.Framework.GamerServices.AvatarMouth.Smile;
-                                        player.customExpression.RightEyebrow = Microsoft.Xna.Framework.GamerServices.AvatarEyebrow.Sad;
-                                        player.customExpression.LeftEyebrow = Microsoft.Xna.Framework.GamerServices.AvatarEyebrow.Sad;
+                                        player.customExpression.Mouth = AvatarMouth.Smile;
+                                        player.customExpression.RightEyebrow = AvatarEyebrow.Sad;
+                                        player.customExpression.LeftEyebrow = AvatarEyebrow.Sad;
                                         break;
                                     case 2:
-                                        player.customExpression.Mouth = Microsoft.Xna.Framework.GamerServices.AvatarMouth.Happy;
-                                        player.customExpression.RightEyebrow = Microsoft.Xna.Framework.GamerServices.AvatarEyebrow.Confused;
-                                        player.customExpression.LeftEyebrow = Microsoft.Xna.Framework.GamerServices.AvatarEyebrow.Confused;
+                                        player.customExpression.Mouth = AvatarMouth.Happy;
+                                        player.customExpression.RightEyebrow = AvatarEyebrow.Confused;
+                                        player.customExpression.LeftEyebrow = AvatarEyebrow.Confused;
                                         break;
                                 }
 
@@ -61,26 +61,26 @@ namespace ElneNo
                                 {
                                     if (ball.ballPositionX < 0)
                                     {
-                                        player.customExpression.RightEye = Microsoft.Xna.Framework.GamerServices.AvatarEye.LookDown;
-                                        player.customExpression.LeftEye = Microsoft.Xna.Framework.GamerServices.AvatarEye.LookDown;
+                                        player.customExpression.RightEye = AvatarEye.LookDown;
+                                        player.customExpression.LeftEye = AvatarEye.LookDown;
                                     }
                                     else
                                     {
-                                        player.customExpression.RightEye = Microsoft.Xna.Framework.GamerServices.AvatarEye.LookLeft;
-                                        player.customExpression.LeftEye = Microsoft.Xna.Framework.GamerServices.AvatarEye.LookLeft;
+                                        player.customExpression.RightEye = AvatarEye.LookLeft;
+                                        player.customExpression.LeftEye = AvatarEye.LookLeft;
                                     }
                                 }
                                 else
                                 {
                                     if (ball.ballPositionX >= 0)
                                     {
-                                        player.customExpression.RightEye = Microsoft.Xna.Framework.GamerServices.AvatarEye.LookDown;
-                                        player.customExpression.LeftEye = Microsoft.Xna.Framework.GamerServices.AvatarEye.LookDown;
+                                        player.customExpression.RightEye = AvatarEye.LookDown;
+                                        player.customExpression.LeftEye = AvatarEye.LookDown;
                                     }
                                     else
                                     {
-                                        player.customExpression.RightEye = Microsoft.Xna.Framework.GamerServices.AvatarEye.LookRight;
-                                        player.customExpression.LeftEye = Microsoft.Xna.Framework.GamerServices.AvatarEye.LookRight;
+                                        player.customExpression.RightEye = AvatarEye.LookRight;
+                                        player.customExpression.LeftEye = AvatarEye.LookRight;
                                     }
                                 }
                             }
@@ -106,44 +106,44 @@ namespace ElneNo
                             switch (kickerExpression)
                             {
                                 case 0:
-                                    player.customExpression.Mouth = Microsoft.Xna.Framework.GamerServices.AvatarMouth.Laughing;
-                                    player.customExpression.RightEyebrow = Microsoft.Xna.Framework.GamerServices.AvatarEyebrow.Raised;
-                                    player.customExpression.LeftEyebrow = Microsoft.Xna.Framework.GamerServices.AvatarEyebrow.Raised;
+                                    player.customExpression.Mouth = AvatarMouth.Laughing;
+                                    player.customExpression.RightEyebrow = AvatarEyebrow.Raised;
+                                    player.customExpression.LeftEyebrow = AvatarEyebrow.Raised;
                                     break;
                                 case 1:
-                                    player.customExpression.Mouth = Microsoft.Xna.Framework.GamerServices.AvatarMouth.Smile;
-                                    player.customExpression.RightEyebrow = Microsoft.Xna.Framework.GamerServices.AvatarEyebrow.Sad;
-                                    player.customExpression.LeftEyebrow = Microsoft.Xna.Framework.GamerServices.AvatarEyebrow.Sad;
+                                    player.customExpression.Mouth = AvatarMouth.Smile;
+                                    player.customExpression.RightEyebrow = AvatarEyebrow.Sad;
+                                    player.customExpression.LeftEyebrow = AvatarEyebrow.Sad;
                                     break;
                                 case 2:
-                                    player.customExpression.Mouth = Microsoft.Xna.Framework.GamerServices.AvatarMouth.Happy;
-                                    player.customExpression.RightEyebrow = Microsoft.Xna.Framework.GamerServices.AvatarEyebrow.Confused;
-                                    player.customExpression.LeftEyebrow = Microsoft.Xna.Framework.GamerServices.AvatarEyebrow.Confused;
+                                    player.customExpression.Mouth = AvatarMouth.Happy;
+                                    player.customExpression.RightEyebrow = AvatarEyebrow.Confused;
+                                    player.customExpression.LeftEyebrow = AvatarEyebrow.Confused;
                                     break;
                             }
 
-                            player.customExpression.RightEye = Microsoft.Xna.Framework.GamerServices.AvatarEye.LookDown;
-                            player.customExpression.LeftEye = Microsoft.Xna.Framework.GamerServices.AvatarEye.LookDown;
+                            player.customExpression.RightEye = AvatarEye.LookDown;
+                            player.customExpression.LeftEye = AvatarEye.LookDown;
 
                             //Apply the loser expressions
                             if (player == playerArray[0])
                             {
                                 player = playerArray[1];
 
-                                player.customExpression.RightEye = Microsoft.Xna.Framework.GamerServices.AvatarEye.LookRight;
-                                player.customExpression.LeftEye = Microsoft.Xna.Framework.GamerServices.AvatarEye.LookRight;
+                                player.customExpression.RightEye = AvatarEye.LookRight;
+                                player.customExpression.LeftEye = AvatarEye.LookRight;
                             }
                             else
                             {
                                 player = playerArray[0];
 
-                                player.customExpression.RightEye = Microsoft.Xna.Framework.GamerServices.AvatarEye.LookLeft;
-                                player.customExpression.LeftEye = Microsoft.Xna.Framework.GamerServices.AvatarEye.LookLeft;
+                                player.customExpression.RightEye = AvatarEye.LookLeft;
+                                player.customExpression.LeftEye = AvatarEye.LookLeft;
                             }
 
-                            player.customExpression.Mouth = Microsoft.Xna.Framework.GamerServices.AvatarMouth.Shocked;
-                            player.customExpression.RightEyebrow = Microsoft.Xna.Framework.GamerServices.AvatarEyebrow.Confused;
-                            player.customExpression.LeftEyebrow = Microsoft.Xna.Framework.GamerServices.AvatarEyebrow.Confused;
+                            player.customExpression.Mouth = AvatarMouth.Shocked;
+                            player.customExpression.RightEyebrow = AvatarEyebrow.Confused;
+                            player.customExpression.LeftEyebrow = AvatarEyebrow.Confused;
                             break;
 
                         case GameMode.Multiplayer_HotPotato:
@@ -166,19 +166,19 @@ namespace ElneNo
                             }
 
                             //Apply the expressions
-                            playerArray[winner].customExpression.Mouth = Microsoft.Xna.Framework.GamerServices.AvatarMouth.Shocked;
-                            playerArray[winner].customExpression.RightEyebrow = Microsoft.Xna.Framework.GamerServices.AvatarEyebrow.Confused;
-                            playerArray[winner].customExpression.LeftEyebrow = Microsoft.Xna.Framework.GamerServices.AvatarEyebrow.Confused;
-                            playerArray[winner].customExpression.RightEye = Microsoft.Xna.Framework.GamerServices.AvatarEye.Neutral;
-                            playerArray[winner].customExpression.LeftEye = Microsoft.Xna.Framework.GamerServices.AvatarEye.Neutral;
+                            playerArray[winner].customExpression.Mouth = AvatarMouth.Shocked;
+                            playerArray[winner].customExpression.RightEyebrow = AvatarEyebrow.Confused;
+                            playerArray[winner].customExpression.LeftEyebrow = AvatarEyebrow.Confused;
+                            playerArray[winner].customExpression.RightEye = AvatarEye.Neutral;
+                            playerArray[winner].customExpression.LeftEye = AvatarEye.Neutral;
 
                             playerArray[winner].requestedAnimation = SplashScreen.AnimationType.WinPose;
 
-                            playerArray[loser].customExpression.Mouth = Microsoft.Xna.Framework.GamerServices.AvatarMouth.Happy;
-                            playerArray[loser].customExpression.RightEyebrow = Microsoft.Xna.Framework.GamerServices.AvatarEyebrow.Confused;
-                            playerArray[loser].customExpression.LeftEyebrow = Microsoft.Xna.Framework.GamerServices.AvatarEyebrow.Confused;
-                            playerArray[loser].customExpression.RightEye = Microsoft.Xna.Framework.GamerServices.AvatarEye.Shocked;
-                            playerArray[loser].customExpression.LeftEye = Microsoft.Xna.Framework.GamerServices.AvatarEye.Shocked;
+                            playerArray[loser].customExpression.Mouth = AvatarMouth.Happy;
+                            playerArray[loser].customExpression.RightEyebrow = AvatarEyebrow.Confused;
+                            playerArray[loser].customExpression.LeftEyebrow = AvatarEyebrow.Confused;
+                            playerArray[loser].customExpression.RightEye = AvatarEye.Shocked;
+                            playerArray[loser].customExpression.LeftEye = AvatarEye.Shocked;
 
                             playerArray[loser].requestedAnimation = SplashScreen.AnimationType.LosePose;
                             break;
@@ -200,26 +200,26 @@ namespace ElneNo
                             switch (kickerExpressionHeadToHead)
                             {
                                 case 0:
-                                    player.customExpression.Mouth = Microsoft.Xna.Framework.GamerServices.AvatarMouth.Laughing;
-                                    player.customExpression.RightEyebrow = Microsoft.Xna.Framework.GamerServices.AvatarEyebrow.Raised;
-                                    player.customExpression.LeftEyebrow = Microsoft.Xna.Framework.GamerServices.AvatarEyebrow.Raised;
+                                    player.customExpression.Mouth = AvatarMouth.Laughing;
+                                    player.customExpression.RightEyebrow = AvatarEyebrow.Raised;
+                                    player.customExpression.LeftEyebrow = AvatarEyebrow.Raised;
                                     break;
                                 case 1:
-                                    player.customExpression.Mouth = Microsoft.Xna.Framework.GamerServices.AvatarMouth.Smile;
-                                    player.customExpression.RightEyebrow = Microsoft.Xna.Framework.GamerServices.AvatarEyebrow.Sad;
-                                    player.customExpression.LeftEyebrow = Microsoft.Xna.Framework.GamerServices.AvatarEyebrow.Sad;
+                                    player.customExpression.Mouth = AvatarMouth.Smile;
+                                    player.customExpression.RightEyebrow = AvatarEyebrow.Sad;
+                                    player.customExpression.LeftEyebrow = AvatarEyebrow.Sad;
                                     break;
                                 case 2:
-                                    player.customExpression.Mouth = Microsoft.Xna.Framework.GamerServices.AvatarMouth.Happy;
-                                    player.customExpression.RightEyebrow = Microsoft.Xna.Framework.GamerServices.AvatarEyebrow.Confused;
-                                    player.customExpression.LeftEyebrow = Microsoft.Xna.Framework.GamerServices.AvatarEyebrow.Confused;
+                                    player.customExpression.Mouth = AvatarMouth.Happy;
+                                    player.customExpression.RightEyebrow = AvatarEyebrow.Confused;
+                                    player.customExpression.LeftEyebrow = AvatarEyebrow.Confused;
                                     break;
                             }
 
                             // The kicker always ends up looking down. The other player's
                             // expression is left as it was.
-                            player.customExpression.RightEye = Microsoft.Xna.Framework.GamerServices.AvatarEye.LookDown;
-                            player.customExpression.LeftEye = Microsoft.Xna.Framework.GamerServices.AvatarEye.LookDown;
+                            player.customExpression.RightEye = AvatarEye.LookDown;
+                            player.customExpression.LeftEye = AvatarEye.LookDown;
 
                             break;
                         default:
@@ -237,27 +237,27 @@ namespace ElneNo
                             if (((float)player.ballsRemaining / (float)player.startingBalls) > .75f)
                             {
                                 //Apply the expressions
-                                player.customExpression.Mouth = Microsoft.Xna.Framework.GamerServices.AvatarMouth.Laughing;
-                                player.customExpression.RightEyebrow = Microsoft.Xna.Framework.GamerServices.AvatarEyebrow.Raised;
-                                player.customExpression.LeftEyebrow = Microsoft.Xna.Framework.GamerServices.AvatarEyebrow.Raised;
+                                player.customExpression.Mouth = AvatarMouth.Laughing;
+                                player.customExpression.RightEyebrow = AvatarEyebrow.Raised;
+                                player.customExpression.LeftEyebrow = AvatarEyebrow.Raised;
                             }
                             else if (((float)player.ballsRemaining / (float)player.startingBalls) > .5f)
                             {
                                 //Apply the expressions
-                                player.customExpression.Mouth = Microsoft.Xna.Framework.GamerServices.AvatarMouth.Smile;
-                                player.customExpression.RightEyebrow = Microsoft.Xna.Framework.GamerServices.AvatarEyebrow.Sad;
-                                player.customExpression.LeftEyebrow = Microsoft.Xna.Framework.GamerServices.AvatarEyebrow.Sad;
+                                player.customExpression.Mouth = AvatarMouth.Smile;
+                                player.customExpression.RightEyebrow = AvatarEyebrow.Sad;
+                                player.customExpression.LeftEyebrow = AvatarEyebrow.Sad;
                             }
                             else
                             {
                                 //Apply the expressions
-                                player.customExpression.Mouth = Microsoft.Xna.Framework.GamerServices.AvatarMouth.Happy;
-                                player.customExpression.RightEyebrow = Microsoft.Xna.Framework.GamerServices.AvatarEyebrow.Confused;
-                                player.customExpression.LeftEyebrow = Microsoft.Xna.Framework.GamerServices.AvatarEyebrow.Confused;
+                                player.customExpression.Mouth = AvatarMouth.Happy;
+                                player.customExpression.RightEyebrow = AvatarEyebrow.Confused;
+                                player.customExpression.LeftEyebrow = AvatarEyebrow.Confused;
                             }
 
-                            player.customExpression.RightEye = Microsoft.Xna.Framework.GamerServices.AvatarEye.LookDown;
-                            player.customExpression.LeftEye = Microsoft.Xna.Framework.GamerServices.AvatarEye.LookDown;
+                            player.customExpression.RightEye = AvatarEye.LookDown;
+                            player.customExpression.LeftEye = AvatarEye.LookDown;
                             break;
                     }
                     break;
@@ -277,23 +277,23 @@ namespace ElneNo
                         case GameMode.ExtremeFreestyle:
                             // The freestyle modes get a neutral, confused face, while all other
                             // single-player modes get the angry frown from the default branch.
-                            player.customExpression.Mouth = Microsoft.Xna.Framework.GamerServices.AvatarMouth.Neutral;
-                            player.customExpression.RightEyebrow = Microsoft.Xna.Framework.GamerServices.AvatarEyebrow.Confused;
-                            player.customExpression.LeftEyebrow = Microsoft.Xna.Framework.GamerServices.AvatarEyebrow.Confused;
+                            player.customExpression.Mouth = AvatarMouth.Neutral;
+                            player.customExpression.RightEyebrow = AvatarEyebrow.Confused;
+                            player.customExpression.LeftEyebrow = AvatarEyebrow.Confused;
                             break;
                         case GameMode.Multiplayer_TeamFreestyle:
                             for (int miss = 0; miss < playerArray.Length; miss++)
                             {
                                 player = playerArray[miss];
-                                player.customExpression.Mouth = Microsoft.Xna.Framework.GamerServices.AvatarMouth.Neutral;
-                                player.customExpression.RightEyebrow = Microsoft.Xna.Framework.GamerServices.AvatarEyebrow.Confused;
-                                player.customExpression.LeftEyebrow = Microsoft.Xna.Framework.GamerServices.AvatarEyebrow.Confused;
+                                player.customExpression.Mouth = AvatarMouth.Neutral;
+                                player.customExpression.RightEyebrow = AvatarEyebrow.Confused;
+                                player.customExpression.LeftEyebrow = AvatarEyebrow.Confused;
                             }
                             break;
                         default:
-                            player.customExpression.Mouth = Microsoft.Xna.Framework.GamerServices.AvatarMouth.Frown;
-                            player.customExpression.RightEyebrow = Microsoft.Xna.Framework.GamerServices.AvatarEyebrow.Angry;
-                            player.customExpression.LeftEyebrow = Microsoft.Xna.Framework.GamerServices.AvatarEyebrow.Angry;
+                            player.customExpression.Mouth = AvatarMouth.Frown;
+                            player.customExpression.RightEyebrow = AvatarEyebrow.Angry;
+                            player.customExpression.LeftEyebrow = AvatarEyebrow.Angry;
                             break;
                     }
                     break;
@@ -314,11 +314,11 @@ namespace ElneNo
                             {
                                 player = playerArray[1];
                             }
-                            player.customExpression.Mouth = Microsoft.Xna.Framework.GamerServices.AvatarMouth.Shocked;
-                            player.customExpression.RightEyebrow = Microsoft.Xna.Framework.GamerServices.AvatarEyebrow.Confused;
-                            player.customExpression.LeftEyebrow = Microsoft.Xna.Framework.GamerServices.AvatarEyebrow.Confused;
-                            player.customExpression.RightEye = Microsoft.Xna.Framework.GamerServices.AvatarEye.Neutral;
-                            player.customExpression.LeftEye = Microsoft.Xna.Framework.GamerServices.AvatarEye.Neutral;
+                            player.customExpression.Mouth = AvatarMouth.Shocked;
+                            player.customExpression.RightEyebrow = AvatarEyebrow.Confused;
+                            player.customExpression.LeftEyebrow = AvatarEyebrow.Confused;
+                            player.customExpression.RightEye = AvatarEye.Neutral;
+                            player.customExpression.LeftEye = AvatarEye.Neutral;
                             break;
                         default:
                             // Every other mode gives the same shocked face to every player, not
@@ -326,11 +326,11 @@ namespace ElneNo
                             for (int uneven = 0; uneven < playerArray.Length; uneven++)
                             {
                                 player = playerArray[uneven];
-                                player.customExpression.Mouth = Microsoft.Xna.Framework.GamerServices.AvatarMouth.Shocked;
-                                player.customExpression.RightEyebrow = Microsoft.Xna.Framework.GamerServices.AvatarEyebrow.Confused;
-                                player.customExpression.LeftEyebrow = Microsoft.Xna.Framework.GamerServices.AvatarEyebrow.Confused;
-                                player.customExpression.RightEye = Microsoft.Xna.Framework.GamerServices.AvatarEye.Neutral;
-                                player.customExpression.LeftEye = Microsoft.Xna.Framework.GamerServices.AvatarEye.Neutral;
+                                player.customExpression.Mouth = AvatarMouth.Shocked;
+                                player.customExpression.RightEyebrow = AvatarEyebrow.Confused;
+                                player.customExpression.LeftEyebrow = AvatarEyebrow.Confused;
+                                player.customExpression.RightEye = AvatarEye.Neutral;
+                                player.customExpression.LeftEye = AvatarEye.Neutral;
                             }
                             break;
                     }
@@ -357,11 +357,11 @@ namespace ElneNo
                     case GameMode.StallsComplete:
                     case GameMode.ChallengesComplete:
 
-                        player.customExpression.Mouth = Microsoft.Xna.Framework.GamerServices.AvatarMouth.Shocked;
-                        player.customExpression.RightEyebrow = Microsoft.Xna.Framework.GamerServices.AvatarEyebrow.Confused;
-                        player.customExpression.LeftEyebrow = Microsoft.Xna.Framework.GamerServices.AvatarEyebrow.Confused;
-                        player.customExpression.RightEye = Microsoft.Xna.Framework.GamerServices.AvatarEye.Neutral;
-                        player.customExpression.LeftEye = Microsoft.Xna.Framework.GamerServices.AvatarEye.Neutral;
+                        player.customExpression.Mouth = AvatarMouth.Shocked;
+                        player.customExpression.RightEyebrow = AvatarEyebrow.Confused;
+                        player.customExpression.LeftEyebrow = AvatarEyebrow.Confused;
+                        player.customExpression.RightEye = AvatarEye.Neutral;
+                        player.customExpression.LeftEye = AvatarEye.Neutral;
 
                         player.requestedAnimation = SplashScreen.AnimationType.WinPose;
 

@@ -27,7 +27,7 @@ namespace ElneNo
                 default: break;
 
                 case TrainingEvent.Begin:
-                    ElneNo.GameplayScreen.displayHintMessage = false;
+                    displayHintMessage = false;
                     player.ballsRemaining = 5;
                     GameplayScreen.primaryVictoryConditionCounter = 0;
                     // Stays in Begin until ball 0 is in play and this screen is active, so the
@@ -35,12 +35,12 @@ namespace ElneNo
                     if (ballArray[0].ballInPlay && this.IsActive)
                     {
                         currentTrainingEvent = TrainingEvent.BallToss;
-                        ElneNo.GameplayScreen.displayHintMessage = false;
+                        displayHintMessage = false;
                     }
                   break;
 
                 case TrainingEvent.BallToss:
-                    ElneNo.GameplayScreen.displayHintMessage = false;
+                    displayHintMessage = false;
                     // Strafing stays off from here until BallFall3 turns it back on for the
                     // sidestep step.
                     playerArray[0].disableStrafing = true;
@@ -59,12 +59,12 @@ namespace ElneNo
                         
                         SetBackground(Background.Park_BlackAndWhite);
                         currentTrainingEvent = TrainingEvent.BallFalling;
-                        ElneNo.GameplayScreen.displayHintMessage = true;
+                        displayHintMessage = true;
                     }
                     break;
                 
                 case TrainingEvent.BallFalling:
-                    ElneNo.GameplayScreen.displayHintMessage = true;
+                    displayHintMessage = true;
                     hintText = "";
                     // These are zeroed on every call, not just once, so the ball stays put even if
                     // something else changes them between calls.
@@ -75,12 +75,12 @@ namespace ElneNo
                     if (player.currentAnimation == SplashScreen.AnimationType.InsideR_4)
                     {
                         currentTrainingEvent = TrainingEvent.KickMade;
-                        ElneNo.GameplayScreen.displayHintMessage = true;
+                        displayHintMessage = true;
                     }
                     break;
 
                 case TrainingEvent.KickMade:
-                    ElneNo.GameplayScreen.displayHintMessage = true;
+                    displayHintMessage = true;
                     hintText = "";
 
                     if (player.currentAnimation == SplashScreen.AnimationType.InsideR_4)
@@ -94,14 +94,14 @@ namespace ElneNo
                         {
                             trainingCounter = 0;
                             currentTrainingEvent = TrainingEvent.KickHold;
-                            ElneNo.GameplayScreen.displayHintMessage = false;
+                            displayHintMessage = false;
                         }
                     }
                     break;
 
 
                 case TrainingEvent.KickHold:
-                    ElneNo.GameplayScreen.displayHintMessage = false;
+                    displayHintMessage = false;
                     
                     // The saved motion is restored only while velocityY is still exactly 0, which
                     // is the state the freeze left. Once the restored velocity is non-zero, this
@@ -120,17 +120,17 @@ namespace ElneNo
                     if (player.recentCollision)
                     {
                         currentTrainingEvent = TrainingEvent.BallHit;
-                        ElneNo.GameplayScreen.displayHintMessage = false;
+                        displayHintMessage = false;
                     }
                     else if (ball.ballPositionY <= ball.floorPositionOffset)
                     {
                         currentTrainingEvent = TrainingEvent.BallOnGround;
-                        ElneNo.GameplayScreen.displayHintMessage = false;
+                        displayHintMessage = false;
                     }
                     break;
 
                 case TrainingEvent.BallHit:
-                    ElneNo.GameplayScreen.displayHintMessage = false;
+                    displayHintMessage = false;
                     Vector3 bonesScaleLocalScale29; Quaternion bonesScaleLocalRotation29; Vector3 bonesScaleLocalTranslation29;
                     playerArray[0].bonesWorldSpace[14].Decompose(out bonesScaleLocalScale29, out bonesScaleLocalRotation29, out bonesScaleLocalTranslation29);
                     if (ball.velocityY > 0 && ball.ballPositionY < bonesScaleLocalTranslation29.Y)
@@ -143,13 +143,13 @@ namespace ElneNo
                         SetBackground(Background.Park_BlackAndWhite);
                     
                         currentTrainingEvent = TrainingEvent.BallFall2;
-                        ElneNo.GameplayScreen.displayHintMessage = true;
+                        displayHintMessage = true;
                     }
                     
                     break;
 
                 case TrainingEvent.BallOnGround:
-                    ElneNo.GameplayScreen.displayHintMessage = false;
+                    displayHintMessage = false;
                     // Waits until the ball leaves play before going back to Begin, which sets
                     // ballsRemaining back to 5 and clears primaryVictoryConditionCounter.
                     if (!ballArray[0].ballInPlay)
@@ -159,7 +159,7 @@ namespace ElneNo
                     break;
 
                 case TrainingEvent.BallFall2:
-                    ElneNo.GameplayScreen.displayHintMessage = true;
+                    displayHintMessage = true;
                     ball.gravity = 0;
                     ball.velocityY = 0;
                     ball.velocityX = 0;
@@ -174,14 +174,14 @@ namespace ElneNo
                         {
                             trainingCounter = 0;
                             currentTrainingEvent = TrainingEvent.KickHold2;
-                            ElneNo.GameplayScreen.displayHintMessage = false;
+                            displayHintMessage = false;
                         }
                     }
                     break;
 
 
                 case TrainingEvent.KickHold2:
-                    ElneNo.GameplayScreen.displayHintMessage = false;
+                    displayHintMessage = false;
 
                     if (ball.velocityY == 0)
                     {
@@ -195,17 +195,17 @@ namespace ElneNo
                     if (player.recentCollision)
                     {
                         currentTrainingEvent = TrainingEvent.BallHit2;
-                        ElneNo.GameplayScreen.displayHintMessage = false;
+                        displayHintMessage = false;
                     }
                     else if (ball.ballPositionY <= ball.floorPositionOffset)
                     {
                         currentTrainingEvent = TrainingEvent.BallOnGround;
-                        ElneNo.GameplayScreen.displayHintMessage = false;
+                        displayHintMessage = false;
                     }
                     break;
 
                 case TrainingEvent.BallHit2:
-                    ElneNo.GameplayScreen.displayHintMessage = false;
+                    displayHintMessage = false;
                     Vector3 bonesScaleLocalScale30; Quaternion bonesScaleLocalRotation30; Vector3 bonesScaleLocalTranslation30;
                     playerArray[0].bonesWorldSpace[14].Decompose(out bonesScaleLocalScale30, out bonesScaleLocalRotation30, out bonesScaleLocalTranslation30);
                     if (ball.velocityY > 0 && ball.ballPositionY < bonesScaleLocalTranslation30.Y)
@@ -218,13 +218,13 @@ namespace ElneNo
                         SetBackground(Background.Park_BlackAndWhite);
 
                         currentTrainingEvent = TrainingEvent.BallFall3;
-                        ElneNo.GameplayScreen.displayHintMessage = true;
+                        displayHintMessage = true;
                     }
                     
                     break;
 
                 case TrainingEvent.BallFall3:
-                    ElneNo.GameplayScreen.displayHintMessage = true;
+                    displayHintMessage = true;
                     hintText = "";
                     playerArray[0].disableStrafing = false;
                     ball.gravity = 0;
@@ -243,12 +243,12 @@ namespace ElneNo
                     {
                         playerStrafed = false;
                         currentTrainingEvent = TrainingEvent.StrafeComplete;
-                        ElneNo.GameplayScreen.displayHintMessage = true;
+                        displayHintMessage = true;
                     }
                     break;
 
                 case TrainingEvent.StrafeComplete:
-                    ElneNo.GameplayScreen.displayHintMessage = true;
+                    displayHintMessage = true;
                     hintText = "";
                     if (player.currentAnimation == SplashScreen.AnimationType.InsideR_4
                         || player.currentAnimation == SplashScreen.AnimationType.InsideL_4)
@@ -258,13 +258,13 @@ namespace ElneNo
                         {
                             trainingCounter = 0;
                             currentTrainingEvent = TrainingEvent.KickHold3;
-                            ElneNo.GameplayScreen.displayHintMessage = false;
+                            displayHintMessage = false;
                         }
                     }
                     break;
 
                 case TrainingEvent.KickHold3:
-                    ElneNo.GameplayScreen.displayHintMessage = false;
+                    displayHintMessage = false;
 
                     if (ball.velocityY == 0)
                     {
@@ -278,17 +278,17 @@ namespace ElneNo
                     if (player.recentCollision)
                     {
                         currentTrainingEvent = TrainingEvent.BallHit3;
-                        ElneNo.GameplayScreen.displayHintMessage = false;
+                        displayHintMessage = false;
                     }
                     else if (ball.ballPositionY <= ball.floorPositionOffset)
                     {
                         currentTrainingEvent = TrainingEvent.BallOnGround;
-                        ElneNo.GameplayScreen.displayHintMessage = false;
+                        displayHintMessage = false;
                     }
                     break;
 
                 case TrainingEvent.BallHit3:
-                    ElneNo.GameplayScreen.displayHintMessage = false;
+                    displayHintMessage = false;
                     Vector3 bonesScaleLocalScale31; Quaternion bonesScaleLocalRotation31; Vector3 bonesScaleLocalTranslation31;
                     playerArray[0].bonesWorldSpace[14].Decompose(out bonesScaleLocalScale31, out bonesScaleLocalRotation31, out bonesScaleLocalTranslation31);
                     if (ball.velocityY > 0 && ball.ballPositionY < bonesScaleLocalTranslation31.Y)
@@ -301,13 +301,13 @@ namespace ElneNo
                         SetBackground(Background.Park_BlackAndWhite);
 
                         currentTrainingEvent = TrainingEvent.BallFall4;
-                        ElneNo.GameplayScreen.displayHintMessage = true;
+                        displayHintMessage = true;
                     }
 
                     break;
 
                 case TrainingEvent.BallFall4:
-                    ElneNo.GameplayScreen.displayHintMessage = true;
+                    displayHintMessage = true;
                     hintText = "";
                     ball.gravity = 0;
                     ball.velocityY = 0;
@@ -321,13 +321,13 @@ namespace ElneNo
                         {
                             trainingCounter = 0;
                             currentTrainingEvent = TrainingEvent.KickHold4;
-                            ElneNo.GameplayScreen.displayHintMessage = false;
+                            displayHintMessage = false;
                         }
                     }
                     break;
 
                 case TrainingEvent.KickHold4:
-                    ElneNo.GameplayScreen.displayHintMessage = false;
+                    displayHintMessage = false;
 
                     if (ball.velocityY == 0)
                     {
@@ -341,17 +341,17 @@ namespace ElneNo
                     if (player.recentCollision)
                     {
                         currentTrainingEvent = TrainingEvent.BallHit4;
-                        ElneNo.GameplayScreen.displayHintMessage = false;
+                        displayHintMessage = false;
                     }
                     else if (ball.ballPositionY <= ball.floorPositionOffset)
                     {
                         currentTrainingEvent = TrainingEvent.BallOnGround;
-                        ElneNo.GameplayScreen.displayHintMessage = false;
+                        displayHintMessage = false;
                     }
                     break;
 
                 case TrainingEvent.BallHit4:
-                    ElneNo.GameplayScreen.displayHintMessage = false;
+                    displayHintMessage = false;
                     Vector3 bonesScaleLocalScale32; Quaternion bonesScaleLocalRotation32; Vector3 bonesScaleLocalTranslation32;
                     playerArray[0].bonesWorldSpace[14].Decompose(out bonesScaleLocalScale32, out bonesScaleLocalRotation32, out bonesScaleLocalTranslation32);
                     if (ball.velocityY > 0 && ball.ballPositionY < bonesScaleLocalTranslation32.Y)
@@ -364,13 +364,13 @@ namespace ElneNo
                         SetBackground(Background.Park_BlackAndWhite);
 
                         currentTrainingEvent = TrainingEvent.BallFall5;
-                        ElneNo.GameplayScreen.displayHintMessage = true;
+                        displayHintMessage = true;
                     }
                     
                     break;
 
                 case TrainingEvent.BallFall5:
-                    ElneNo.GameplayScreen.displayHintMessage = true;
+                    displayHintMessage = true;
                     hintText = "";
                     ball.gravity = 0;
                     ball.velocityY = 0;
@@ -384,13 +384,13 @@ namespace ElneNo
                         {
                             trainingCounter = 0;
                             currentTrainingEvent = TrainingEvent.KickHold5;
-                            ElneNo.GameplayScreen.displayHintMessage = false;
+                            displayHintMessage = false;
                         }
                     }
                     break;
 
                 case TrainingEvent.KickHold5:
-                    ElneNo.GameplayScreen.displayHintMessage = false;
+                    displayHintMessage = false;
 
                         // These run without the velocityY check the other KickHold stages use, so
                         // the saved motion is restored on the first call here. After that the
@@ -417,27 +417,27 @@ namespace ElneNo
         {
             // Writes ballArray[0] into the shared ball field, so every other user of that field
             // sees this ball afterwards.
-            ball = ElneNo.GameplayScreen.ballArray[0];
+            ball = ballArray[0];
             float averageScore = 0;
-            if (ElneNo.GameplayScreen.playerArray.Length > 1)
+            if (playerArray.Length > 1)
             {
                 float idealDistance = 0;
-                for (int i = 0; i < ElneNo.GameplayScreen.playerArray.Length; i++)
+                for (int i = 0; i < playerArray.Length; i++)
                 {
                     // Each player adds the size of the border on their own side of centre. For
                     // example, players with borders at 4 and -4 give an idealDistance of 8.
-                    if (ElneNo.GameplayScreen.playerArray[i].avatarPosition > 0)
+                    if (playerArray[i].avatarPosition > 0)
                     {
-                        idealDistance += Math.Abs(ElneNo.GameplayScreen.playerArray[i].movementBorderRight);
+                        idealDistance += Math.Abs(playerArray[i].movementBorderRight);
                     }
                     else
                     {
-                        idealDistance += Math.Abs(ElneNo.GameplayScreen.playerArray[i].movementBorderLeft);
+                        idealDistance += Math.Abs(playerArray[i].movementBorderLeft);
                     }
                 }
                 // Only players 0 and 1 make up the actual spread, but idealDistance sums every
                 // player in the array.
-                float playerDistance = Math.Abs(ElneNo.GameplayScreen.playerArray[0].avatarPosition) + Math.Abs(ElneNo.GameplayScreen.playerArray[1].avatarPosition);
+                float playerDistance = Math.Abs(playerArray[0].avatarPosition) + Math.Abs(playerArray[1].avatarPosition);
                 if (!perfectAccuracy)
                 {
                     int playerIndex = 0;
@@ -451,23 +451,23 @@ namespace ElneNo
                         playerIndex = 1;
                         goalie = 0;
                     }
-                    float goalieCenter = (ElneNo.GameplayScreen.playerArray[goalie].movementBorderLeft + ElneNo.GameplayScreen.playerArray[goalie].movementBorderRight) / 2;
+                    float goalieCenter = (playerArray[goalie].movementBorderLeft + playerArray[goalie].movementBorderRight) / 2;
                     // Predicts where the goalie should stand: the middle of their range, moved
                     // against the ball's drift by the drift's share of maxDrift times half the
                     // range width. For example, borders -4 and -2 give a centre of -3 and a
                     // half-width of 1. A velocityX of half of maxDrift then gives -3.5.
-                    float goaliePosition = goalieCenter - (ball.velocityX / ball.maxDrift) * Math.Abs(ElneNo.GameplayScreen.playerArray[goalie].movementBorderRight - goalieCenter);
+                    float goaliePosition = goalieCenter - (ball.velocityX / ball.maxDrift) * Math.Abs(playerArray[goalie].movementBorderRight - goalieCenter);
                     // Keeps the predicted spot inside the goalie's borders, since a drift beyond
                     // maxDrift would push it past them.
-                    if (goaliePosition < ElneNo.GameplayScreen.playerArray[goalie].movementBorderLeft)
+                    if (goaliePosition < playerArray[goalie].movementBorderLeft)
                     {
-                        goaliePosition = ElneNo.GameplayScreen.playerArray[goalie].movementBorderLeft;
+                        goaliePosition = playerArray[goalie].movementBorderLeft;
                     }
-                    else if (goaliePosition > ElneNo.GameplayScreen.playerArray[goalie].movementBorderRight)
+                    else if (goaliePosition > playerArray[goalie].movementBorderRight)
                     {
-                        goaliePosition = ElneNo.GameplayScreen.playerArray[goalie].movementBorderRight;
+                        goaliePosition = playerArray[goalie].movementBorderRight;
                     }
-                    playerDistance = Math.Abs(ElneNo.GameplayScreen.playerArray[playerIndex].avatarPosition) + Math.Abs(goaliePosition);
+                    playerDistance = Math.Abs(playerArray[playerIndex].avatarPosition) + Math.Abs(goaliePosition);
                 }
                 // For example, the player at 3 and the goalie at -3.5 with an idealDistance of 8
                 // give 6.5 / 8 = 0.8125.

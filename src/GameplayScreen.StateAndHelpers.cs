@@ -653,11 +653,11 @@ namespace ElneNo
         private void DrawHoopCollisionBalls()
         {
             // All five hoop spheres sit at z = 0.43. The "1 +" terms are offsets added to x and y.
-            Matrix hoopBall1 = Matrix.CreateTranslation(new Microsoft.Xna.Framework.Vector3(1.95f, 1.87f, 0.43f));
-            Matrix hoopBall2 = Matrix.CreateTranslation(new Microsoft.Xna.Framework.Vector3(1 + 1.38f, 1 + 0.84f, 0.43f));
-            Matrix hoopBall3 = Matrix.CreateTranslation(new Microsoft.Xna.Framework.Vector3(1 + 1.5f, 1 + 1.5f, 0.43f));
-            Matrix hoopBall4 = Matrix.CreateTranslation(new Microsoft.Xna.Framework.Vector3(1 + 1.125f, 1 + 0.75f, 0.43f));
-            Matrix hoopBall5 = Matrix.CreateTranslation(new Microsoft.Xna.Framework.Vector3(1 + 1.125f, 1 + 0.8f, 0.43f));
+            Matrix hoopBall1 = Matrix.CreateTranslation(new Vector3(1.95f, 1.87f, 0.43f));
+            Matrix hoopBall2 = Matrix.CreateTranslation(new Vector3(1 + 1.38f, 1 + 0.84f, 0.43f));
+            Matrix hoopBall3 = Matrix.CreateTranslation(new Vector3(1 + 1.5f, 1 + 1.5f, 0.43f));
+            Matrix hoopBall4 = Matrix.CreateTranslation(new Vector3(1 + 1.125f, 1 + 0.75f, 0.43f));
+            Matrix hoopBall5 = Matrix.CreateTranslation(new Vector3(1 + 1.125f, 1 + 0.8f, 0.43f));
 
 
             foreach (ModelMesh mesh in SplashScreen.tempHoopBall1.Meshes)

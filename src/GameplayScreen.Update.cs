@@ -89,9 +89,9 @@ namespace ElneNo
                         // The name is taken from the controlling player's slot; an empty slot
                         // saves under "Guest", which is also the name LoadChallengeSave queries
                         // with when no gamer is signed in.
-                        if (Microsoft.Xna.Framework.GamerServices.Gamer.SignedInGamers[this.ControllingPlayer.Value] != null)
+                        if (Gamer.SignedInGamers[this.ControllingPlayer.Value] != null)
                         {
-                            playerName = Microsoft.Xna.Framework.GamerServices.Gamer.SignedInGamers[this.ControllingPlayer.Value].ToString();
+                            playerName = Gamer.SignedInGamers[this.ControllingPlayer.Value].ToString();
                             if (currentGameMode == GameMode.Multiplayer_TeamFreestyle)
                             {
                                 // Both team members' tags are used, so a guest partner is saved
@@ -112,8 +112,8 @@ namespace ElneNo
                             playerName = "Guest";
                         }
                         //Create highscore object
-                        currentSave = new Highscores2.Highscore(
-                            new System.DateTime(Highscores2.Timing.NowTicks),
+                        currentSave = new Highscore(
+                            new DateTime(Timing.NowTicks),
                             playerName,
                             SaveGameMode,
                             saveScore,
@@ -121,11 +121,11 @@ namespace ElneNo
                             saveRally.ToString(System.Globalization.CultureInfo.InvariantCulture)
                             );
                         // Add it to the storage
-                        Highscores2.Storage.Instance.AddHighscore(currentSave, false);
+                        Storage.Instance.AddHighscore(currentSave, false);
                         // Start saving
-                        if (!Highscores2.Storage.Instance.StartSaving())
+                        if (!Storage.Instance.StartSaving())
                         {
-                            Highscores2.Storage.Instance.ReselectStorage();
+                            Storage.Instance.ReselectStorage();
                         }
                         break;
                 }
@@ -144,16 +144,16 @@ namespace ElneNo
                 if (!SplashScreen.highScoreDiskAborted)
                 {
                     // Determine player controller ID
-                    if (Microsoft.Xna.Framework.GamerServices.Gamer.SignedInGamers[ControllingPlayer.Value] != null)
+                    if (Gamer.SignedInGamers[ControllingPlayer.Value] != null)
                     {
-                        playerName = Microsoft.Xna.Framework.GamerServices.Gamer.SignedInGamers[ControllingPlayer.Value].ToString();
+                        playerName = Gamer.SignedInGamers[ControllingPlayer.Value].ToString();
                     }
                     else
                     {
                         playerName = "Guest";
                     }
                     // The query asks for one Challenge entry for this name.
-                    highScoreList = Highscores2.Storage.Instance.QueryHighscores(playerName, "Challenge", null, null, 1);
+                    highScoreList = Storage.Instance.QueryHighscores(playerName, "Challenge", null, null, 1);
                     if (highScoreList.Length == 0)
                     {
                         currentGameMode = GameMode.Basic_InsideKick_1;
@@ -398,14 +398,14 @@ namespace ElneNo
                 if (playerArray[i].signedInGamer != null)
                 {
                     /// Create a temporary variable for casting purposes
-                    SignedInGamer temp = Microsoft.Xna.Framework.GamerServices.Gamer.SignedInGamers[playerArray[i].playerControllerID];
+                    SignedInGamer temp = Gamer.SignedInGamers[playerArray[i].playerControllerID];
 
                     /// Does the controller and avatar need to be updated?
-                    if (playerArray[i].signedInGamer != Microsoft.Xna.Framework.GamerServices.Gamer.SignedInGamers[playerArray[i].playerControllerID])
+                    if (playerArray[i].signedInGamer != Gamer.SignedInGamers[playerArray[i].playerControllerID])
                     {
                         /// Equip a guest avatar?
-                        if (Microsoft.Xna.Framework.GamerServices.Gamer.SignedInGamers[playerArray[i].playerControllerID] == null ||
-                                        Microsoft.Xna.Framework.GamerServices.Gamer.SignedInGamers[playerArray[i].playerControllerID].IsGuest)
+                        if (Gamer.SignedInGamers[playerArray[i].playerControllerID] == null ||
+                                        Gamer.SignedInGamers[playerArray[i].playerControllerID].IsGuest)
                         {
                             // Change the tag of the player
                             playerArray[i].gamerTag = "Guest";

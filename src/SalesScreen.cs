@@ -119,11 +119,11 @@ namespace ElneNo
                 {
                     // ControllingPlayer.Value throws if this screen was added without a
                     // controlling player, so it must always be added with one.
-                    if (Microsoft.Xna.Framework.GamerServices.Gamer.SignedInGamers[ControllingPlayer.Value] != null)
+                    if (Gamer.SignedInGamers[ControllingPlayer.Value] != null)
                     {
-                        if (Microsoft.Xna.Framework.GamerServices.Gamer.SignedInGamers[ControllingPlayer.Value].Privileges.AllowPurchaseContent)
+                        if (Gamer.SignedInGamers[ControllingPlayer.Value].Privileges.AllowPurchaseContent)
                         {
-                            if (Microsoft.Xna.Framework.GamerServices.Gamer.SignedInGamers[ControllingPlayer.Value].IsSignedInToLive)
+                            if (Gamer.SignedInGamers[ControllingPlayer.Value].IsSignedInToLive)
                             {
                                 // Any exception from opening the store falls back to the same
                                 // sign-in prompt.
@@ -187,7 +187,7 @@ namespace ElneNo
         {
             try
             {
-                Microsoft.Xna.Framework.GamerServices.Guide.ShowSignIn(1, false);
+                Guide.ShowSignIn(1, false);
             }
             catch (Exception)
             {

@@ -164,7 +164,7 @@ namespace ElneNo
             // frame of the transition off.
             if (!Guide.IsTrialMode && !IsExiting)
             {
-                ScreenManager.AddScreen(new ElneNo.MainMenuScreen(), null);
+                ScreenManager.AddScreen(new MainMenuScreen(), null);
                 GameplayScreen.closeGame = true;
                 ExitScreen();
             }
@@ -196,7 +196,7 @@ namespace ElneNo
             // with a 600-pixel texture gives 425. They come in from up to 256 pixels to the left
             // and leave up to 512 pixels to the right.
             Vector2 postersPosition = new Vector2((int)((ScreenManager.GraphicsDevice.Viewport.Bounds.Width - SplashScreen.SalePostCards.Width) / 1.6f), (int)((ScreenManager.GraphicsDevice.Viewport.Height - SplashScreen.SalePostCards.Height) / 1.8f));
-            if (this.ScreenState == ElneNo.ScreenState.TransitionOn)
+            if (this.ScreenState == ScreenState.TransitionOn)
             {
                 postersPosition.X -= transitionOffset * 256;
             }

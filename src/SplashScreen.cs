@@ -1988,7 +1988,7 @@ namespace ElneNo
             if (highScoreReady && !highScoreDiskAborted)
             {
                 #region read Audio Settings
-                Highscores2.Highscore[] audioSettingsArray = Highscores2.Storage.Instance.QueryHighscores
+                Highscore[] audioSettingsArray = Storage.Instance.QueryHighscores
                 ("Game Settings", "Audio Settings", null, null, 1);
                 // With no saved entry the loop is skipped and the static defaults stay in place:
                 // full music and effects volume, vibration on.
