@@ -124,7 +124,7 @@ namespace ElneNo {
                         // and any fraction finer than a tenth is truncated by the cast.
                         currentSave = new Highscore(new DateTime(Timing.NowTicks),
                                                      "Game Settings", "Audio Settings",
-                                                     (int)(SplashScreen.savedAudioSettingsScore),
+                                                     SplashScreen.savedAudioSettingsScore,
                                                      (int)(SplashScreen.maxMusicVolume * 10),
                                                      (SplashScreen.maxFxVolume + vibrationIned).ToString(CultureInfo.InvariantCulture));
                         Storage.Instance.AddHighscore(currentSave, false);

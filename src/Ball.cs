@@ -345,7 +345,7 @@ namespace ElneNo
                         effect.World = Matrix.CreateScale(ballScale);
                         effect.World *= Matrix.CreateRotationX(MathHelper.ToRadians(ballRotationValueY));
                         effect.World *= Matrix.CreateRotationZ(MathHelper.ToRadians(ballRotationValueX));
-                        effect.World *= Matrix.CreateTranslation(new Vector3((float)(ballPositionX), ballPositionY, ballPositionZ));
+                        effect.World *= Matrix.CreateTranslation(new Vector3(ballPositionX, ballPositionY, ballPositionZ));
          
                         effect.View = GameplayScreen.camera.View;
                         effect.Projection = GameplayScreen.camera.Projection;

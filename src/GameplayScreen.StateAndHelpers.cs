@@ -543,10 +543,10 @@ namespace ElneNo
                     if (currentBackground == Background.TropicalBeach)
                     {
                         shadowR = new Rectangle(
-                            (int)(ScreenManager.GraphicsDevice.Viewport.Width / 2
-                            - SplashScreen.ShadowNetBeach.Width + 12),
-                            (int)(ScreenManager.GraphicsDevice.Viewport.Height
-                            - SplashScreen.ShadowNetBeach.Height - 55),
+                            ScreenManager.GraphicsDevice.Viewport.Width / 2
+                            - SplashScreen.ShadowNetBeach.Width + 12,
+                            ScreenManager.GraphicsDevice.Viewport.Height
+                            - SplashScreen.ShadowNetBeach.Height - 55,
                             SplashScreen.ShadowNetBeach.Width, SplashScreen.ShadowNetBeach.Height);
                         t2d = SplashScreen.ShadowNetBeach;
                         spriteBatch.Draw(t2d, shadowR, Color.White);
@@ -555,10 +555,10 @@ namespace ElneNo
                     {
                         t2d = SplashScreen.ShadowNetPark;
                         shadowR = new Rectangle(
-                            (int)(ScreenManager.GraphicsDevice.Viewport.Width / 2
-                            - t2d.Width + 90),
-                            (int)(ScreenManager.GraphicsDevice.Viewport.Height
-                            - t2d.Height + 85),
+                            ScreenManager.GraphicsDevice.Viewport.Width / 2
+                            - t2d.Width + 90,
+                            ScreenManager.GraphicsDevice.Viewport.Height
+                            - t2d.Height + 85,
                             t2d.Width, t2d.Height);
 
                         spriteBatch.Draw(t2d, shadowR, Color.White);

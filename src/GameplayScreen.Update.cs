@@ -480,11 +480,11 @@ namespace ElneNo
                 SplashScreen.desiredMusicVolume = MathHelper.Clamp(SplashScreen.desiredMusicVolume, 0.0f, SplashScreen.maxMusicVolume);
                 if(SplashScreen.desiredMusicVolume > SplashScreen.musicVolume)
                 {
-                    SplashScreen.musicVolume = (float)MathHelper.Clamp(SplashScreen.musicVolume + 0.01f, 0.0f, SplashScreen.maxMusicVolume);
+                    SplashScreen.musicVolume = MathHelper.Clamp(SplashScreen.musicVolume + 0.01f, 0.0f, SplashScreen.maxMusicVolume);
                 }
                 else
                 {
-                    SplashScreen.musicVolume = (float)MathHelper.Clamp(SplashScreen.musicVolume - 0.01f, 0.0f, SplashScreen.maxMusicVolume);
+                    SplashScreen.musicVolume = MathHelper.Clamp(SplashScreen.musicVolume - 0.01f, 0.0f, SplashScreen.maxMusicVolume);
                 }
 
                 SplashScreen.musicCategory.SetVolume(SplashScreen.musicVolume);

@@ -418,11 +418,11 @@ namespace ElneNo
                             // Drift is the gap between a weighted foot centre and the ball, scaled
                             // by the sphere width: with three parts sphere 1 and one part sphere 4
                             // averaged, a ball sitting on that point gets no sideways drift.
-                            ball.velocityX = (((float)((bodyBoundingSphere.Center.X * 3) + bodyBoundingSphere4.Center.X) / 4f) - ball.ballBoundingSphere.Center.X) / ((float)bodyBoundingSphere.Radius * 2f) * ball.maxDrift;
+                            ball.velocityX = ((((bodyBoundingSphere.Center.X * 3) + bodyBoundingSphere4.Center.X) / 4f) - ball.ballBoundingSphere.Center.X) / (bodyBoundingSphere.Radius * 2f) * ball.maxDrift;
                         }
                         else
                         {
-                            ball.velocityX = (((float)((bodyBoundingSphere.Center.X * 2) + bodyBoundingSphere2.Center.X) / 3f) - ball.ballBoundingSphere.Center.X) / ((float)bodyBoundingSphere.Radius * 1.5f) * ball.maxDrift;
+                            ball.velocityX = ((((bodyBoundingSphere.Center.X * 2) + bodyBoundingSphere2.Center.X) / 3f) - ball.ballBoundingSphere.Center.X) / (bodyBoundingSphere.Radius * 1.5f) * ball.maxDrift;
                         }
                         // Clamped so a ball at the very edge of a sphere never drifts more than
                         // maxDrift either way.

@@ -2183,7 +2183,7 @@ namespace ElneNo
             outlineLoadingBarRectangle.X = backgroundTexture.Width / 2 - outlineLoadingBarRectangle.Width / 2;
             // The top of the bar sits at the vertical middle of the viewport, so the bar hangs
             // just below the centre line.
-            outlineLoadingBarRectangle.Y = (int)(viewport.Height / 2);
+            outlineLoadingBarRectangle.Y = viewport.Height / 2;
 
             // Yellow
             int outlineWidth = 2;
