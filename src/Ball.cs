@@ -238,7 +238,7 @@ namespace ElneNo
                 // not follow enum order (8 is Rainbow, 9 is PoolBall), so keep each model paired
                 // with its enum value here. This path leaves ballGraphicChanged false, so the ball
                 // can be re-rolled.
-                int ballSelection = GameplayScreen.random.Next(13 + 1);
+                int ballSelection = GameplayScreen.random.Next(totalBallGraphics + 1);
                 switch (ballSelection)
                 {                   
                     case (0):

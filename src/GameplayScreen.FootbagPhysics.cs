@@ -345,7 +345,7 @@ namespace ElneNo
                                                         netScorePlayer0++;
                                                         //only play applause for the first 8 goals
                                                         //(there is no 9th goal sound - only the game music is played)
-                                                        if (netScorePlayer0 < 9)
+                                                        if (netScorePlayer0 < maxNetPoints)
                                                             SplashScreen.soundBank.PlayCue("Applause_Small");
                                                         UpdateVictoryCondition(controllingPlayer);
                                                     }
@@ -358,7 +358,7 @@ namespace ElneNo
                                                         netScorePlayer0++;
                                                         //only play applause for the first 8 goals
                                                         //(there is no 9th goal sound - only the game music is played)
-                                                        if (netScorePlayer0 < 9)
+                                                        if (netScorePlayer0 < maxNetPoints)
                                                             SplashScreen.soundBank.PlayCue("Applause_Small");
                                                         UpdateVictoryCondition(controllingPlayer);
                                                     }
@@ -378,7 +378,7 @@ namespace ElneNo
                                                         netScorePlayer1++;
                                                         //only play applause for the first 8 goals
                                                         //(there is no 9th goal sound - only the game music is played)
-                                                        if (netScorePlayer1 < 9)
+                                                        if (netScorePlayer1 < maxNetPoints)
                                                             SplashScreen.soundBank.PlayCue("Applause_Small");
                                                         UpdateVictoryCondition(controllingPlayer);
                                                     }
@@ -399,7 +399,7 @@ namespace ElneNo
                                                         netScorePlayer1++;
                                                         //only play applause for the first 8 goals
                                                         //(there is no 9th goal sound - only the game music is played)
-                                                        if (netScorePlayer1 < 9)
+                                                        if (netScorePlayer1 < maxNetPoints)
                                                             SplashScreen.soundBank.PlayCue("Applause_Small");
                                                         UpdateVictoryCondition(controllingPlayer);
                                                     }

@@ -831,7 +831,7 @@ namespace ElneNo
                 smokePlume.AddParticles(pos);
 
                 // Set the time towait before adding more particles.
-                timeTillPuff = 0.5f; 
+                timeTillPuff = TimeBetweenSmokePlumePuffs;
             }
         }
 

@@ -1078,7 +1078,7 @@ namespace ElneNo
                 case GameMode.Multiplayer_FootbagNet:
                     // The first player to reach 9 wins at once. This check does not look at the
                     // clock.
-                    if (netScorePlayer0 >= 9 || netScorePlayer1 >= 9)
+                    if (netScorePlayer0 >= maxNetPoints || netScorePlayer1 >= maxNetPoints)
                     {
                         currentGameMode = GameMode.Win_FootbagNet;
                         transitionToVictoryScreen = true;

@@ -28,25 +28,25 @@ namespace ElneNo
 
             switch (hitAnimation)
             {
-                // Each group is one kick type: a single frame number plus two runs of seven
-                // frames, all sharing the same foot bone and offsets.
-                case 9:
+                // Each group is one kick type: its ready pose plus its seven reach and seven
+                // stall animations, all sharing the same foot bone and offsets.
+                case (int)SplashScreen.AnimationType.ReadyR_ToeR:
 
-                case 21:
-                case 22:
-                case 23:
-                case 24:
-                case 25:
-                case 26:
-                case 27:
+                case (int)SplashScreen.AnimationType.ToeR_1:
+                case (int)SplashScreen.AnimationType.ToeR_2:
+                case (int)SplashScreen.AnimationType.ToeR_3:
+                case (int)SplashScreen.AnimationType.ToeR_4:
+                case (int)SplashScreen.AnimationType.ToeR_5:
+                case (int)SplashScreen.AnimationType.ToeR_6:
+                case (int)SplashScreen.AnimationType.ToeR_7:
 
-                case 63:
-                case 64:
-                case 65:
-                case 66:
-                case 67:
-                case 68:
-                case 69:
+                case (int)SplashScreen.AnimationType.ToeStallR_1:
+                case (int)SplashScreen.AnimationType.ToeStallR_2:
+                case (int)SplashScreen.AnimationType.ToeStallR_3:
+                case (int)SplashScreen.AnimationType.ToeStallR_4:
+                case (int)SplashScreen.AnimationType.ToeStallR_5:
+                case (int)SplashScreen.AnimationType.ToeStallR_6:
+                case (int)SplashScreen.AnimationType.ToeStallR_7:
                     {
                         // The adjustment always has the opposite sign to avatarPosition's
                         // magnitude, so the offset shifts the same way on both sides of centre;
@@ -60,40 +60,40 @@ namespace ElneNo
                             positionAdjustment = (avatarPosition * 0.0025f);
                         }
                         collisionOffsetMatrix = Matrix.CreateTranslation(new Vector3(-0.035f - positionAdjustment, 0.05f, 0f));
-                        // Bone 21 is used by this group and bone 23 by the mirrored group; offsets
-                        // are in bone space, so the translation is applied before the bone's world
-                        // matrix.
-                        hitSurface = collisionOffsetMatrix * bonesWorldSpace[21];
+                        // The right foot is used by this group and the left by the mirrored group;
+                        // offsets are in bone space, so the translation is applied before the bone's
+                        // world matrix.
+                        hitSurface = collisionOffsetMatrix * bonesWorldSpace[(int)BonesR.Foot];
                         collisionOffsetMatrix = Matrix.CreateTranslation(new Vector3(0.025f - positionAdjustment, 0.05f, 0f));
                         // Extra-wide mode pushes the second sphere further out, widening the
                         // strike zone by 0.01 on that side.
                         if (extraWideCollisionDetection == true) { collisionOffsetMatrix = Matrix.CreateTranslation(new Vector3(0.035f - positionAdjustment, 0.05f, 0f)); }
-                        hitSurface2 = collisionOffsetMatrix * bonesWorldSpace[21];
+                        hitSurface2 = collisionOffsetMatrix * bonesWorldSpace[(int)BonesR.Foot];
                         collisionOffsetMatrix = Matrix.CreateTranslation(new Vector3(-0.045f - positionAdjustment, 0.05f, 0f));
                         // Sphere 4 copies sphere 3 so the extra-wide test still has a valid centre
                         // when this kick defines only three spheres.
-                        hitSurface3 = collisionOffsetMatrix * bonesWorldSpace[21]; hitSurface4 = hitSurface3;
+                        hitSurface3 = collisionOffsetMatrix * bonesWorldSpace[(int)BonesR.Foot]; hitSurface4 = hitSurface3;
                         currentHitAnimation = SplashScreen.AnimationType.ReadyR_ToeR;
                         collided = true;
                         break;
                     }
-                case 11:
+                case (int)SplashScreen.AnimationType.ReadyL_ToeL:
 
-                case 42:
-                case 43:
-                case 44:
-                case 45:
-                case 46:
-                case 47:
-                case 48:
+                case (int)SplashScreen.AnimationType.ToeL_1:
+                case (int)SplashScreen.AnimationType.ToeL_2:
+                case (int)SplashScreen.AnimationType.ToeL_3:
+                case (int)SplashScreen.AnimationType.ToeL_4:
+                case (int)SplashScreen.AnimationType.ToeL_5:
+                case (int)SplashScreen.AnimationType.ToeL_6:
+                case (int)SplashScreen.AnimationType.ToeL_7:
 
-                case 84:
-                case 85:
-                case 86:
-                case 87:
-                case 88:
-                case 89:
-                case 90:
+                case (int)SplashScreen.AnimationType.ToeStallL_1:
+                case (int)SplashScreen.AnimationType.ToeStallL_2:
+                case (int)SplashScreen.AnimationType.ToeStallL_3:
+                case (int)SplashScreen.AnimationType.ToeStallL_4:
+                case (int)SplashScreen.AnimationType.ToeStallL_5:
+                case (int)SplashScreen.AnimationType.ToeStallL_6:
+                case (int)SplashScreen.AnimationType.ToeStallL_7:
                     {
                         if (avatarPosition > 0)
                         {
@@ -104,34 +104,34 @@ namespace ElneNo
                             positionAdjustment = (avatarPosition * 0.0025f);
                         }
                         collisionOffsetMatrix = Matrix.CreateTranslation(new Vector3(0.025f - positionAdjustment, 0.05f, 0f));
-                        hitSurface = collisionOffsetMatrix * bonesWorldSpace[23];
+                        hitSurface = collisionOffsetMatrix * bonesWorldSpace[(int)BonesL.Foot];
                         collisionOffsetMatrix = Matrix.CreateTranslation(new Vector3(-0.035f - positionAdjustment, 0.05f, 0f));
                         if (extraWideCollisionDetection == true) { collisionOffsetMatrix = Matrix.CreateTranslation(new Vector3(-0.045f - positionAdjustment, 0.05f, 0f)); }
-                        hitSurface2 = collisionOffsetMatrix * bonesWorldSpace[23];
+                        hitSurface2 = collisionOffsetMatrix * bonesWorldSpace[(int)BonesL.Foot];
                         collisionOffsetMatrix = Matrix.CreateTranslation(new Vector3(0.045f - positionAdjustment, 0.05f, 0f));
-                        hitSurface3 = collisionOffsetMatrix * bonesWorldSpace[23];
+                        hitSurface3 = collisionOffsetMatrix * bonesWorldSpace[(int)BonesL.Foot];
                         hitSurface4 = hitSurface3;
                         currentHitAnimation = SplashScreen.AnimationType.ReadyL_ToeL;
                         collided = true;
                         break;
                     }
-                case 13:
+                case (int)SplashScreen.AnimationType.ReadyR_InsideKickL:
 
-                case 49:
-                case 50:
-                case 51:
-                case 52:
-                case 53:
-                case 54:
-                case 55:
+                case (int)SplashScreen.AnimationType.InsideL_1:
+                case (int)SplashScreen.AnimationType.InsideL_2:
+                case (int)SplashScreen.AnimationType.InsideL_3:
+                case (int)SplashScreen.AnimationType.InsideL_4:
+                case (int)SplashScreen.AnimationType.InsideL_5:
+                case (int)SplashScreen.AnimationType.InsideL_6:
+                case (int)SplashScreen.AnimationType.InsideL_7:
 
-                case 91:
-                case 92:
-                case 93:
-                case 94:
-                case 95:
-                case 96:
-                case 97:
+                case (int)SplashScreen.AnimationType.InsideStallL_1:
+                case (int)SplashScreen.AnimationType.InsideStallL_2:
+                case (int)SplashScreen.AnimationType.InsideStallL_3:
+                case (int)SplashScreen.AnimationType.InsideStallL_4:
+                case (int)SplashScreen.AnimationType.InsideStallL_5:
+                case (int)SplashScreen.AnimationType.InsideStallL_6:
+                case (int)SplashScreen.AnimationType.InsideStallL_7:
                     {
                         // Side kicks scale the adjustment differently left and right of centre and
                         // apply it on Y rather than X; avatarPosition 2 gives 0.04, avatarPosition
@@ -145,32 +145,32 @@ namespace ElneNo
                             positionAdjustment = (avatarPosition * 0.015f);
                         }
                         collisionOffsetMatrix = Matrix.CreateTranslation(new Vector3(-0.07f, 0.005f - positionAdjustment, -0.03f));
-                        hitSurface = collisionOffsetMatrix * bonesWorldSpace[21];
+                        hitSurface = collisionOffsetMatrix * bonesWorldSpace[(int)BonesR.Foot];
                         collisionOffsetMatrix = Matrix.CreateTranslation(new Vector3(-0.09f, 0.14f - positionAdjustment, -0.03f));
-                        hitSurface2 = collisionOffsetMatrix * bonesWorldSpace[21];
+                        hitSurface2 = collisionOffsetMatrix * bonesWorldSpace[(int)BonesR.Foot];
                         collisionOffsetMatrix = Matrix.CreateTranslation(new Vector3(-0.12f, 0.22f - positionAdjustment, -0.03f));
-                        hitSurface3 = collisionOffsetMatrix * bonesWorldSpace[21]; hitSurface4 = hitSurface3;
+                        hitSurface3 = collisionOffsetMatrix * bonesWorldSpace[(int)BonesR.Foot]; hitSurface4 = hitSurface3;
                         currentHitAnimation = SplashScreen.AnimationType.ReadyR_InsideKickL;
                         collided = true;
                         break;
                     }
-                case 15:
+                case (int)SplashScreen.AnimationType.ReadyL_InsideKickR:
 
-                case 28:
-                case 29:
-                case 30:
-                case 31:
-                case 32:
-                case 33:
-                case 34:
+                case (int)SplashScreen.AnimationType.InsideR_1:
+                case (int)SplashScreen.AnimationType.InsideR_2:
+                case (int)SplashScreen.AnimationType.InsideR_3:
+                case (int)SplashScreen.AnimationType.InsideR_4:
+                case (int)SplashScreen.AnimationType.InsideR_5:
+                case (int)SplashScreen.AnimationType.InsideR_6:
+                case (int)SplashScreen.AnimationType.InsideR_7:
 
-                case 70:
-                case 71:
-                case 72:
-                case 73:
-                case 74:
-                case 75:
-                case 76:
+                case (int)SplashScreen.AnimationType.InsideStallR_1:
+                case (int)SplashScreen.AnimationType.InsideStallR_2:
+                case (int)SplashScreen.AnimationType.InsideStallR_3:
+                case (int)SplashScreen.AnimationType.InsideStallR_4:
+                case (int)SplashScreen.AnimationType.InsideStallR_5:
+                case (int)SplashScreen.AnimationType.InsideStallR_6:
+                case (int)SplashScreen.AnimationType.InsideStallR_7:
                     {
                         if (avatarPosition > 0)
                         {
@@ -184,33 +184,33 @@ namespace ElneNo
                             positionAdjustment = (avatarPosition * 0.024f);
                         }
                         collisionOffsetMatrix = Matrix.CreateTranslation(new Vector3(0.07f, 0.02f + positionAdjustment, -0.03f));
-                        hitSurface = collisionOffsetMatrix * bonesWorldSpace[23];
+                        hitSurface = collisionOffsetMatrix * bonesWorldSpace[(int)BonesL.Foot];
                         collisionOffsetMatrix = Matrix.CreateTranslation(new Vector3(0.09f, 0.155f + positionAdjustment, -0.03f));
-                        hitSurface2 = collisionOffsetMatrix * bonesWorldSpace[23];
+                        hitSurface2 = collisionOffsetMatrix * bonesWorldSpace[(int)BonesL.Foot];
                         collisionOffsetMatrix = Matrix.CreateTranslation(new Vector3(0.12f, 0.235f + positionAdjustment, -0.03f));
-                        hitSurface3 = collisionOffsetMatrix * bonesWorldSpace[23];
+                        hitSurface3 = collisionOffsetMatrix * bonesWorldSpace[(int)BonesL.Foot];
                         hitSurface4 = hitSurface3;
                         currentHitAnimation = SplashScreen.AnimationType.ReadyL_InsideKickR;
                         collided = true;
                         break;
                     }
-                case 17:
+                case (int)SplashScreen.AnimationType.ReadyR_OutsideKickR:
 
-                case 35:
-                case 36:
-                case 37:
-                case 38:
-                case 39:
-                case 40:
-                case 41:
+                case (int)SplashScreen.AnimationType.OutsideR_1:
+                case (int)SplashScreen.AnimationType.OutsideR_2:
+                case (int)SplashScreen.AnimationType.OutsideR_3:
+                case (int)SplashScreen.AnimationType.OutsideR_4:
+                case (int)SplashScreen.AnimationType.OutsideR_5:
+                case (int)SplashScreen.AnimationType.OutsideR_6:
+                case (int)SplashScreen.AnimationType.OutsideR_7:
 
-                case 77:
-                case 78:
-                case 79:
-                case 80:
-                case 81:
-                case 82:
-                case 83:
+                case (int)SplashScreen.AnimationType.OutsideStallR_1:
+                case (int)SplashScreen.AnimationType.OutsideStallR_2:
+                case (int)SplashScreen.AnimationType.OutsideStallR_3:
+                case (int)SplashScreen.AnimationType.OutsideStallR_4:
+                case (int)SplashScreen.AnimationType.OutsideStallR_5:
+                case (int)SplashScreen.AnimationType.OutsideStallR_6:
+                case (int)SplashScreen.AnimationType.OutsideStallR_7:
                     {
                         if (avatarPosition > 0)
                         {
@@ -221,38 +221,38 @@ namespace ElneNo
                             positionAdjustment = (avatarPosition * 0.025f);
                         }
                         collisionOffsetMatrix = Matrix.CreateTranslation(new Vector3(0.06f, 0.015f + positionAdjustment, -0.03f));
-                        hitSurface = collisionOffsetMatrix * bonesWorldSpace[21];
+                        hitSurface = collisionOffsetMatrix * bonesWorldSpace[(int)BonesR.Foot];
 
 
                         // Outside kicks spread four distinct spheres up the leg instead of
                         // duplicating the third.
                         collisionOffsetMatrix = Matrix.CreateTranslation(new Vector3(0.06f, 0.15f + positionAdjustment, -0.03f));
-                        hitSurface2 = collisionOffsetMatrix * bonesWorldSpace[21];
+                        hitSurface2 = collisionOffsetMatrix * bonesWorldSpace[(int)BonesR.Foot];
                         collisionOffsetMatrix = Matrix.CreateTranslation(new Vector3(0.06f, 0.28f + positionAdjustment, -0.03f));
-                        hitSurface3 = collisionOffsetMatrix * bonesWorldSpace[21];
+                        hitSurface3 = collisionOffsetMatrix * bonesWorldSpace[(int)BonesR.Foot];
                         collisionOffsetMatrix = Matrix.CreateTranslation(new Vector3(0.06f, 0.32f + positionAdjustment, -0.03f));
-                        hitSurface4 = collisionOffsetMatrix * bonesWorldSpace[21];
+                        hitSurface4 = collisionOffsetMatrix * bonesWorldSpace[(int)BonesR.Foot];
                         currentHitAnimation = SplashScreen.AnimationType.ReadyR_OutsideKickR;
                         collided = true;
                         break;
                     }
-                case 19:
+                case (int)SplashScreen.AnimationType.ReadyL_OutsideKickL:
 
-                case 56:
-                case 57:
-                case 58:
-                case 59:
-                case 60:
-                case 61:
-                case 62:
+                case (int)SplashScreen.AnimationType.OutsideL_1:
+                case (int)SplashScreen.AnimationType.OutsideL_2:
+                case (int)SplashScreen.AnimationType.OutsideL_3:
+                case (int)SplashScreen.AnimationType.OutsideL_4:
+                case (int)SplashScreen.AnimationType.OutsideL_5:
+                case (int)SplashScreen.AnimationType.OutsideL_6:
+                case (int)SplashScreen.AnimationType.OutsideL_7:
 
-                case 98:
-                case 99:
-                case 100:
-                case 101:
-                case 102:
-                case 103:
-                case 104:
+                case (int)SplashScreen.AnimationType.OutsideStallL_1:
+                case (int)SplashScreen.AnimationType.OutsideStallL_2:
+                case (int)SplashScreen.AnimationType.OutsideStallL_3:
+                case (int)SplashScreen.AnimationType.OutsideStallL_4:
+                case (int)SplashScreen.AnimationType.OutsideStallL_5:
+                case (int)SplashScreen.AnimationType.OutsideStallL_6:
+                case (int)SplashScreen.AnimationType.OutsideStallL_7:
                     {
                         if (avatarPosition > 0)
                         {
@@ -263,13 +263,13 @@ namespace ElneNo
                             positionAdjustment = (avatarPosition * 0.015f);
                         }
                         collisionOffsetMatrix = Matrix.CreateTranslation(new Vector3(-0.06f, 0.005f - positionAdjustment, -0.03f));
-                        hitSurface = collisionOffsetMatrix * bonesWorldSpace[23];
+                        hitSurface = collisionOffsetMatrix * bonesWorldSpace[(int)BonesL.Foot];
                         collisionOffsetMatrix = Matrix.CreateTranslation(new Vector3(-0.07f, 0.14f - positionAdjustment, -0.03f));
-                        hitSurface2 = collisionOffsetMatrix * bonesWorldSpace[23];
+                        hitSurface2 = collisionOffsetMatrix * bonesWorldSpace[(int)BonesL.Foot];
                         collisionOffsetMatrix = Matrix.CreateTranslation(new Vector3(-0.07f, 0.28f - positionAdjustment, -0.03f));
-                        hitSurface3 = collisionOffsetMatrix * bonesWorldSpace[23];
+                        hitSurface3 = collisionOffsetMatrix * bonesWorldSpace[(int)BonesL.Foot];
                         collisionOffsetMatrix = Matrix.CreateTranslation(new Vector3(-0.07f, 0.31f - positionAdjustment, -0.03f));
-                        hitSurface4 = collisionOffsetMatrix * bonesWorldSpace[23];
+                        hitSurface4 = collisionOffsetMatrix * bonesWorldSpace[(int)BonesL.Foot];
                         currentHitAnimation = SplashScreen.AnimationType.ReadyL_OutsideKickL;
                         collided = true;
                         break;
@@ -277,7 +277,7 @@ namespace ElneNo
 
                 default:
                     {
-                        // Frames outside any kick window never collide, so the sphere display is
+                        // Animations outside any kick group never collide, so the sphere display is
                         // switched off and recentCollision stays as it was.
                         GameplayScreen.displayCollisionSphere = false;
                         collided = false;
@@ -462,7 +462,7 @@ namespace ElneNo
             // on the other foot is a crossover worth 3, and any other change is worth 5.
             if(currentHitAnimation == previousHitAnimation || previousHitAnimation == SplashScreen.AnimationType.None || previousHitAnimation == SplashScreen.AnimationType.Stand)
             {
-                boost = 1;
+                boost = basicHitMultiplyer;
                 hitScoreColor = GameplayScreen.basicHitColor;
             }
             else if ((currentHitAnimation == SplashScreen.AnimationType.ReadyR_ToeR && previousHitAnimation == SplashScreen.AnimationType.ReadyL_ToeL) ||
@@ -472,12 +472,12 @@ namespace ElneNo
                      (currentHitAnimation == SplashScreen.AnimationType.ReadyR_InsideKickL && previousHitAnimation == SplashScreen.AnimationType.ReadyL_InsideKickR) ||
                     (currentHitAnimation == SplashScreen.AnimationType.ReadyL_OutsideKickL && previousHitAnimation == SplashScreen.AnimationType.ReadyR_OutsideKickR))
             {
-                boost = 3;
+                boost = crossoverHitMultiplyer;
                 hitScoreColor = GameplayScreen.crossoverColor;
             }
             else
             {
-                boost = 5;
+                boost = exchangeHitMultiplyer;
                 hitScoreColor = GameplayScreen.exchangeColor;
             }
             

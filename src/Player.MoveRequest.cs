@@ -17,7 +17,7 @@ namespace ElneNo
 
         void MoveRequest(SplashScreen.AnimationType proposedAnimation)
         {
-            MoveRequest(proposedAnimation, 5);
+            MoveRequest(proposedAnimation, moveRequestDelay);
         }
 
 
