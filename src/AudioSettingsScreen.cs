@@ -23,7 +23,7 @@ namespace ElneNo {
         #region Fields
 
         private MenuOption selectedEntry = MenuOption.Music;
-        private int totalMenuOptions = 2;
+        private int lastMenuOption = 2;
 
         private int soundDelayCounter = 35;
         private int maxSoundDelay = 75;
@@ -113,9 +113,9 @@ namespace ElneNo {
                         // The fx volume and the vibration flag share one saved string: vibration
                         // off adds 100 to the fx volume, so a reader of this record must split
                         // them apart again.
-                        int vibrationIned = 0;
+                        int vibrationOffset = 0;
                         if (!SplashScreen.vibrationActive) {
-                            vibrationIned = 100;
+                            vibrationOffset = 100;
                         }
                         // The counter is bumped before the record is built, so each accepted
                         // change is saved with a higher score than the one before it.
@@ -126,7 +126,7 @@ namespace ElneNo {
                                                      "Game Settings", "Audio Settings",
                                                      SplashScreen.savedAudioSettingsScore,
                                                      (int)(SplashScreen.maxMusicVolume * 10),
-                                                     (SplashScreen.maxFxVolume + vibrationIned).ToString(CultureInfo.InvariantCulture));
+                                                     (SplashScreen.maxFxVolume + vibrationOffset).ToString(CultureInfo.InvariantCulture));
                         Storage.Instance.AddHighscore(currentSave, false);
 
                         // If saving cannot start, the player is asked to pick a storage device
@@ -214,13 +214,13 @@ namespace ElneNo {
                         (lastGamePadState.ThumbSticks.Left.Y < .1f)) {
                         selectedEntry--;
                         // The clamp is done in float and cast back, keeping the selection from
-                        // Music (0) to Vibration (2). totalMenuOptions is the index of the last
+                        // Music (0) to Vibration (2). lastMenuOption is the index of the last
                         // option, not how many options there are.
-                        selectedEntry = (MenuOption)MathHelper.Clamp((float)selectedEntry, 0f, (float)totalMenuOptions);
+                        selectedEntry = (MenuOption)MathHelper.Clamp((float)selectedEntry, 0f, (float)lastMenuOption);
                     } else if ((currentGamePadState.ThumbSticks.Left.Y < -.1f) &&
                         (lastGamePadState.ThumbSticks.Left.Y > -.1f)) {
                         selectedEntry++;
-                        selectedEntry = (MenuOption)MathHelper.Clamp((float)selectedEntry, 0f, (float)totalMenuOptions);
+                        selectedEntry = (MenuOption)MathHelper.Clamp((float)selectedEntry, 0f, (float)lastMenuOption);
                     }
 
                 // Go left/right through menu options (where applicable)
@@ -303,14 +303,14 @@ namespace ElneNo {
             message = "Settings";
             // Squaring the transition position eases the motion, so the title and options move
             // slowly at first and then faster as they slide.
-            float time = (float)Math.Pow(TransitionPosition, 2);
+            float transitionOffset = (float)Math.Pow(TransitionPosition, 2);
             Vector2 messagePosition = new Vector2(ScreenManager.GraphicsDevice.Viewport.Width / 2, ScreenManager.GraphicsDevice.Viewport.Height / 5);
             Vector2 messageOrigin = font.MeasureString(message) / 2;
             // TransitionAlpha is divided by 255 to scale the colour to a 0 to 1 factor.
             Color mesageColor = Color.White * (TransitionAlpha / 255f);
             float messageScaleMod = 1.35f;
 
-            messagePosition.Y -= time * 100;
+            messagePosition.Y -= transitionOffset * 100;
             spriteBatch.DrawString(font, message, messagePosition, mesageColor, 0, messageOrigin, messageScaleMod, SpriteEffects.None, 0);
 
             // The Accept text is right-aligned inside the title-safe area by subtracting its
@@ -341,9 +341,9 @@ namespace ElneNo {
             
             // Sliding menu         
             if (this.ScreenState == ScreenState.TransitionOn) {
-                optionPosition.X -= time * 256;
+                optionPosition.X -= transitionOffset * 256;
             } else {
-                optionPosition.X += time * 512;
+                optionPosition.X += transitionOffset * 512;
             }
 
             float verticalGap = 70;

@@ -40,13 +40,13 @@ namespace ElneNo
 
 		public override void HandleInput (InputState input)
 		{
-			PlayerIndex unused;
+			PlayerIndex playerIndex;
 
 			// The out value is the player who pressed select, and it is passed to Accepted.
-			if (input.IsMenuSelect (ControllingPlayer, out unused)) {
+			if (input.IsMenuSelect (ControllingPlayer, out playerIndex)) {
 				if (Accepted != null) {
 					// Accepted fires on every select, including the one that only turns the page.
-					Accepted (this, new PlayerIndexEventArgs (unused));
+					Accepted (this, new PlayerIndexEventArgs (playerIndex));
 				}
 				// pageNumber only ever takes the values 0 and 1.
 				if (pageNumber == 0) {

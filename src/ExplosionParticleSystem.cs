@@ -18,7 +18,7 @@ namespace ElneNo
 
         protected override void InitializeConstants()
         {
-            textureName = SplashScreen.explosionEffect;
+            texture = SplashScreen.explosionEffect;
 
             minInitialSpeed = 40;
             maxInitialSpeed = 500;

@@ -16,7 +16,7 @@ namespace ElneNo
 
         protected override void InitializeConstants()
         {
-            textureName = SplashScreen.smokeEffect;
+            texture = SplashScreen.smokeEffect;
 
             minInitialSpeed = 20;
             maxInitialSpeed = 200;

@@ -20,7 +20,7 @@ namespace ElneNo
         /// Static handle to the single game instance, assigned in the constructor, for code that
         /// holds no reference to the game.
         /// </summary>
-        public static Game GameName;
+        public static Game Instance;
         public GameStateManagementGame()
         {
             Content.RootDirectory = "Content";
@@ -39,7 +39,7 @@ namespace ElneNo
             
             Components.Add(screenManager);
 
-            GameName = this;
+            Instance = this;
 
             // SignedInGamer events are only raised while a GamerServicesComponent is registered,
             // so this must be added for the handler below to run.

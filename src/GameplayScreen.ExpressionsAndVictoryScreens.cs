@@ -28,9 +28,9 @@ namespace ElneNo
                     {
                         case GameMode.Multiplayer_TeamFreestyle:
 
-                            for (int uneven = 0; uneven < playerArray.Length; uneven++)
+                            for (int i = 0; i < playerArray.Length; i++)
                             {
-                                player = playerArray[uneven];
+                                player = playerArray[i];
 
                                 int expressionSelector = random.Next(3);
 
@@ -282,9 +282,9 @@ namespace ElneNo
                             player.customExpression.LeftEyebrow = AvatarEyebrow.Confused;
                             break;
                         case GameMode.Multiplayer_TeamFreestyle:
-                            for (int miss = 0; miss < playerArray.Length; miss++)
+                            for (int i = 0; i < playerArray.Length; i++)
                             {
-                                player = playerArray[miss];
+                                player = playerArray[i];
                                 player.customExpression.Mouth = AvatarMouth.Neutral;
                                 player.customExpression.RightEyebrow = AvatarEyebrow.Confused;
                                 player.customExpression.LeftEyebrow = AvatarEyebrow.Confused;
@@ -323,9 +323,9 @@ namespace ElneNo
                         default:
                             // Every other mode gives the same shocked face to every player, not
                             // only the one whose meter filled.
-                            for (int uneven = 0; uneven < playerArray.Length; uneven++)
+                            for (int i = 0; i < playerArray.Length; i++)
                             {
-                                player = playerArray[uneven];
+                                player = playerArray[i];
                                 player.customExpression.Mouth = AvatarMouth.Shocked;
                                 player.customExpression.RightEyebrow = AvatarEyebrow.Confused;
                                 player.customExpression.LeftEyebrow = AvatarEyebrow.Confused;

@@ -116,12 +116,12 @@ namespace ElneNo
                 // in this method clears it.
                 player.ballInHand = true;
 
-                Quaternion quaternionRotation1;
-                Vector3 ballHandAdjust1;
-                // Only the translation is used. The scale lands in ballHandAdjust1 and the
+                Quaternion handRotation;
+                Vector3 handScale;
+                // Only the translation is used. The scale lands in handScale and the
                 // rotation is discarded, and the hand-to-ball offset above is already included in
                 // offsetPos.
-                offsetPos.Decompose(out ballHandAdjust1, out quaternionRotation1, out translation);
+                offsetPos.Decompose(out handScale, out handRotation, out translation);
 
                 // Both velocities are zeroed so the serve starts from rest wherever the hand is,
                 // whatever the ball was doing when it was last live.

@@ -44,13 +44,13 @@ namespace ElneNo
                     // Strafing stays off from here until BallFall3 turns it back on for the
                     // sidestep step.
                     playerArray[0].disableStrafing = true;
-                    Vector3 bonesScaleLocalScale28; Quaternion bonesScaleLocalRotation28; Vector3 bonesScaleLocalTranslation28;
-                    playerArray[0].bonesWorldSpace[14].Decompose(out bonesScaleLocalScale28, out bonesScaleLocalRotation28, out bonesScaleLocalTranslation28);
+                    Vector3 tossBoneScale; Quaternion tossBoneRotation; Vector3 tossBoneTranslation;
+                    playerArray[0].bonesWorldSpace[14].Decompose(out tossBoneScale, out tossBoneRotation, out tossBoneTranslation);
                     // The freeze starts only while velocityY is positive and the ball is below the
                     // height of bone 14. The ball's motion values are saved here, once, because
                     // the next stage zeroes them on every call and they could not be read back
                     // afterwards.
-                    if (ball.velocityY > 0 && ball.ballPositionY < bonesScaleLocalTranslation28.Y)
+                    if (ball.velocityY > 0 && ball.ballPositionY < tossBoneTranslation.Y)
                     {
                         savedGravity = ball.gravity;
                         savedVelocityY = ball.velocityY;
@@ -131,9 +131,9 @@ namespace ElneNo
 
                 case TrainingEvent.BallHit:
                     displayHintMessage = false;
-                    Vector3 bonesScaleLocalScale29; Quaternion bonesScaleLocalRotation29; Vector3 bonesScaleLocalTranslation29;
-                    playerArray[0].bonesWorldSpace[14].Decompose(out bonesScaleLocalScale29, out bonesScaleLocalRotation29, out bonesScaleLocalTranslation29);
-                    if (ball.velocityY > 0 && ball.ballPositionY < bonesScaleLocalTranslation29.Y)
+                    Vector3 hitBoneScale; Quaternion hitBoneRotation; Vector3 hitBoneTranslation;
+                    playerArray[0].bonesWorldSpace[14].Decompose(out hitBoneScale, out hitBoneRotation, out hitBoneTranslation);
+                    if (ball.velocityY > 0 && ball.ballPositionY < hitBoneTranslation.Y)
                     {
                         savedGravity = ball.gravity;
                         savedVelocityY = ball.velocityY;
@@ -206,9 +206,9 @@ namespace ElneNo
 
                 case TrainingEvent.BallHit2:
                     displayHintMessage = false;
-                    Vector3 bonesScaleLocalScale30; Quaternion bonesScaleLocalRotation30; Vector3 bonesScaleLocalTranslation30;
-                    playerArray[0].bonesWorldSpace[14].Decompose(out bonesScaleLocalScale30, out bonesScaleLocalRotation30, out bonesScaleLocalTranslation30);
-                    if (ball.velocityY > 0 && ball.ballPositionY < bonesScaleLocalTranslation30.Y)
+                    Vector3 hit2BoneScale; Quaternion hit2BoneRotation; Vector3 hit2BoneTranslation;
+                    playerArray[0].bonesWorldSpace[14].Decompose(out hit2BoneScale, out hit2BoneRotation, out hit2BoneTranslation);
+                    if (ball.velocityY > 0 && ball.ballPositionY < hit2BoneTranslation.Y)
                     {
                         savedGravity = ball.gravity;
                         savedVelocityY = ball.velocityY;
@@ -289,9 +289,9 @@ namespace ElneNo
 
                 case TrainingEvent.BallHit3:
                     displayHintMessage = false;
-                    Vector3 bonesScaleLocalScale31; Quaternion bonesScaleLocalRotation31; Vector3 bonesScaleLocalTranslation31;
-                    playerArray[0].bonesWorldSpace[14].Decompose(out bonesScaleLocalScale31, out bonesScaleLocalRotation31, out bonesScaleLocalTranslation31);
-                    if (ball.velocityY > 0 && ball.ballPositionY < bonesScaleLocalTranslation31.Y)
+                    Vector3 hit3BoneScale; Quaternion hit3BoneRotation; Vector3 hit3BoneTranslation;
+                    playerArray[0].bonesWorldSpace[14].Decompose(out hit3BoneScale, out hit3BoneRotation, out hit3BoneTranslation);
+                    if (ball.velocityY > 0 && ball.ballPositionY < hit3BoneTranslation.Y)
                     {
                         savedGravity = ball.gravity;
                         savedVelocityY = ball.velocityY;
@@ -352,9 +352,9 @@ namespace ElneNo
 
                 case TrainingEvent.BallHit4:
                     displayHintMessage = false;
-                    Vector3 bonesScaleLocalScale32; Quaternion bonesScaleLocalRotation32; Vector3 bonesScaleLocalTranslation32;
-                    playerArray[0].bonesWorldSpace[14].Decompose(out bonesScaleLocalScale32, out bonesScaleLocalRotation32, out bonesScaleLocalTranslation32);
-                    if (ball.velocityY > 0 && ball.ballPositionY < bonesScaleLocalTranslation32.Y)
+                    Vector3 hit4BoneScale; Quaternion hit4BoneRotation; Vector3 hit4BoneTranslation;
+                    playerArray[0].bonesWorldSpace[14].Decompose(out hit4BoneScale, out hit4BoneRotation, out hit4BoneTranslation);
+                    if (ball.velocityY > 0 && ball.ballPositionY < hit4BoneTranslation.Y)
                     {
                         savedGravity = ball.gravity;
                         savedVelocityY = ball.velocityY;

@@ -744,7 +744,7 @@ namespace ElneNo
                 Vector3 scale;
                 Quaternion rotation;
                 Vector3 translation;
-                Matrix mesh;
+                Matrix boneTransform;
 
                 switch (currentGameMode)
                 {
@@ -756,20 +756,20 @@ namespace ElneNo
                         // any other ball to player 1, so both player slots must be filled.
                         if (ballArray[i].ballPositionX < 0)
                         {
-                            mesh = playerArray[0].bonesWorldSpace[14];
+                            boneTransform = playerArray[0].bonesWorldSpace[14];
                         }
                         else
                         {
-                            mesh = playerArray[1].bonesWorldSpace[14];
+                            boneTransform = playerArray[1].bonesWorldSpace[14];
                         }
                         break;
                     default:
-                        mesh = playerArray[0].bonesWorldSpace[14];
+                        boneTransform = playerArray[0].bonesWorldSpace[14];
                         break;
                 }
                 // Only the translation's height is used. Scale and rotation are decomposed only
                 // because Decompose returns all three.
-                mesh.Decompose(out scale, out rotation, out translation);
+                boneTransform.Decompose(out scale, out rotation, out translation);
                 // One ball above its player's bone 14 is enough to skip the reset, unless the
                 // head-to-head check below forces it back on.
                 if (ballArray[i].ballPositionY > translation.Y)

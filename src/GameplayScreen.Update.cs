@@ -397,8 +397,8 @@ namespace ElneNo
                 /// Is there a signed in gamer?
                 if (playerArray[i].signedInGamer != null)
                 {
-                    /// Create a temporary variable for casting purposes
-                    SignedInGamer temp = Gamer.SignedInGamers[playerArray[i].playerControllerID];
+                    /// The gamer now signed in on this player's controller
+                    SignedInGamer gamerOnController = Gamer.SignedInGamers[playerArray[i].playerControllerID];
 
                     /// Does the controller and avatar need to be updated?
                     if (playerArray[i].signedInGamer != Gamer.SignedInGamers[playerArray[i].playerControllerID])
@@ -420,13 +420,13 @@ namespace ElneNo
                         else
                         {
                             // Change the tag of the player
-                            playerArray[i].gamerTag = temp.ToString();
+                            playerArray[i].gamerTag = gamerOnController.ToString();
 
                             // Change the avatar model of the player
-                            playerArray[i].LoadAvatar(temp);
+                            playerArray[i].LoadAvatar(gamerOnController);
 
                             // Finally update the reference 
-                            playerArray[i].signedInGamer = temp;
+                            playerArray[i].signedInGamer = gamerOnController;
                         }
                     }
                 }

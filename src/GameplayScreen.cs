@@ -191,48 +191,48 @@ namespace ElneNo
             TransitionOnTime = TimeSpan.FromSeconds(1.5);
             TransitionOffTime = TimeSpan.FromSeconds(0.5);
             explosion = new ExplosionParticleSystem(this, 1);
-            GameStateManagementGame.GameName.Components.Add(explosion);
+            GameStateManagementGame.Instance.Components.Add(explosion);
             smoke = new ExplosionSmokeParticleSystem(this, 2);
-            GameStateManagementGame.GameName.Components.Add(smoke);
+            GameStateManagementGame.Instance.Components.Add(smoke);
             // The integer passed to these screen-owned systems is not explained by the shown code;
             // keep the existing values when adding new ones.
             smokePlume = new SmokePlumeParticleSystem(this, 9);
-            GameStateManagementGame.GameName.Components.Add(smokePlume);
+            GameStateManagementGame.Instance.Components.Add(smokePlume);
             // The Particle3DSample systems load through SplashScreen.Content rather than this
             // screen's content manager, so they do not depend on LoadContent having run.
             smokeTrailParticles = new Particle3DSample.SmokeTrailParticleSystem(
-                GameStateManagementGame.GameName, SplashScreen.Content);
+                GameStateManagementGame.Instance, SplashScreen.Content);
             // DrawOrder decides layering between components: the smoke plume at 100 draws first,
             // the smoke trail at 300 next, and the spark, fire, plasma, rain and glow systems at
             // 500 draw last, over the smoke.
             smokeTrailParticles.DrawOrder = 300;
-            GameStateManagementGame.GameName.Components.Add(smokeTrailParticles);
+            GameStateManagementGame.Instance.Components.Add(smokeTrailParticles);
             sparkTrailParticles = new Particle3DSample.SparkTrailParticleSystem(
-                GameStateManagementGame.GameName, SplashScreen.Content);
+                GameStateManagementGame.Instance, SplashScreen.Content);
             sparkTrailParticles.DrawOrder = 500;
-            GameStateManagementGame.GameName.Components.Add(sparkTrailParticles);
+            GameStateManagementGame.Instance.Components.Add(sparkTrailParticles);
             fireParticles = new Particle3DSample.FireParticleSystem(
-                GameStateManagementGame.GameName, SplashScreen.Content);
+                GameStateManagementGame.Instance, SplashScreen.Content);
             fireParticles.DrawOrder = 500;
-            GameStateManagementGame.GameName.Components.Add(fireParticles);
+            GameStateManagementGame.Instance.Components.Add(fireParticles);
             plasmaParticles = new Particle3DSample.PlasmaBallParticleSystem(
-                GameStateManagementGame.GameName, SplashScreen.Content);
+                GameStateManagementGame.Instance, SplashScreen.Content);
             plasmaParticles.DrawOrder = 500;
-            GameStateManagementGame.GameName.Components.Add(plasmaParticles);
+            GameStateManagementGame.Instance.Components.Add(plasmaParticles);
             rainParticles = new Particle3DSample.RainParticleSystem(
-                GameStateManagementGame.GameName, SplashScreen.Content);
+                GameStateManagementGame.Instance, SplashScreen.Content);
             rainParticles.DrawOrder = 500;
-            GameStateManagementGame.GameName.Components.Add(rainParticles);
+            GameStateManagementGame.Instance.Components.Add(rainParticles);
             glowParticles = new Particle3DSample.GlowParticleSystem(
-                GameStateManagementGame.GameName, SplashScreen.Content);
+                GameStateManagementGame.Instance, SplashScreen.Content);
             glowParticles.DrawOrder = 500;
-            GameStateManagementGame.GameName.Components.Add(glowParticles);
+            GameStateManagementGame.Instance.Components.Add(glowParticles);
             smokePlumeParticles = new Particle3DSample.SmokePlumeParticleSystem3D(
-                GameStateManagementGame.GameName, SplashScreen.Content);
+                GameStateManagementGame.Instance, SplashScreen.Content);
             // The lowest DrawOrder of the set, so the plume is drawn under every trail and glow
             // effect.
             smokePlumeParticles.DrawOrder = 100;
-            GameStateManagementGame.GameName.Components.Add(smokePlumeParticles);
+            GameStateManagementGame.Instance.Components.Add(smokePlumeParticles);
         }
 
         /// <summary>

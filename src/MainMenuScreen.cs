@@ -173,9 +173,9 @@ namespace ElneNo
         /// </summary>
         public void PurchaseFailed()
         {
-            MessageBoxScreen x = new MessageBoxScreen("Please sign into Xbox Live with your Gold or Silver account.", MessageBoxScreen.ButtonType.PurchaseFailed);
-            x.Accepted += PurchaseFailedMessageBoxAccepted;
-            ScreenManager.AddScreen(x, ControllingPlayer);
+            MessageBoxScreen purchaseFailedMessageBox = new MessageBoxScreen("Please sign into Xbox Live with your Gold or Silver account.", MessageBoxScreen.ButtonType.PurchaseFailed);
+            purchaseFailedMessageBox.Accepted += PurchaseFailedMessageBoxAccepted;
+            ScreenManager.AddScreen(purchaseFailedMessageBox, ControllingPlayer);
         }
 
         /// <summary>
@@ -240,7 +240,7 @@ namespace ElneNo
             else
 #endif
             {
-                GameStateManagementGame.GameName.Exit();
+                GameStateManagementGame.Instance.Exit();
             }
         }
         #endregion EventHandler

@@ -539,8 +539,8 @@ namespace ElneNo
                         float boxWidth = 0;
                         int iconWidth = 32;
                         int iconShim = 3;
-                        int objectiveShimStart = 6;
-                        int objectiveShimEnd = 0;
+                        int objectiveRowShim = 6;
+                        int objectiveRowCount = 0;
 
                         // no message by default
                         message = "";
@@ -865,19 +865,19 @@ namespace ElneNo
                         // goal alone still gives three rows, even when the secondary goal is zero.
                         if (GameplayScreen.tertiaryVictoryConditionGoal > 0)
                         {
-                            objectiveShimEnd = 3;
+                            objectiveRowCount = 3;
                         }
                         else if (GameplayScreen.secondaryVictoryConditionGoal > 0)
                         {
-                            objectiveShimEnd = 2;
+                            objectiveRowCount = 2;
                         }
                         else if (GameplayScreen.primaryVictoryConditionGoal > 0)
                         {
-                            objectiveShimEnd = 1;
+                            objectiveRowCount = 1;
                         }
 
                         // Dynamically catch the width of the objective strings to provide boundaries on the objective screen display
-                        for (int index = 0; index < objectiveShimEnd; index++)
+                        for (int index = 0; index < objectiveRowCount; index++)
                         {
                             switch (index)
                             {
@@ -915,7 +915,7 @@ namespace ElneNo
                         }
 
                         // pretend to have a heading, even not it has content
-                        float boxHeight =  (objectiveShimEnd * (iconWidth + objectiveShimStart)) +
+                        float boxHeight =  (objectiveRowCount * (iconWidth + objectiveRowShim)) +
                                                                     spriteFont.MeasureString(playingTitle).Y +
                                                                     SplashScreen.hudFont.MeasureString("\n").Y * 0.2f + 0;
 
@@ -960,7 +960,7 @@ namespace ElneNo
                         Rectangle[] iconSequence = GameplayScreen.primaryGoalIcons;
                         string objectiveText = "";
 
-                        for (int index = 0; index < objectiveShimEnd; index++)
+                        for (int index = 0; index < objectiveRowCount; index++)
                         {
                             switch (index)
                             {
@@ -973,13 +973,13 @@ namespace ElneNo
                                     break;
                                 case 1:
                                     objectiveText = objective2;
-                                    stackColumnY += (iconWidth + objectiveShimStart);
+                                    stackColumnY += (iconWidth + objectiveRowShim);
                                     rowAlignment = (textPosition.X + (GameplayScreen.secondaryGoalIcons.Length * (iconWidth + iconShim)));
                                     iconSequence = GameplayScreen.secondaryGoalIcons;
                                     break;
                                 case 2:
                                     objectiveText = objective3;
-                                    stackColumnY += (iconWidth + objectiveShimStart);
+                                    stackColumnY += (iconWidth + objectiveRowShim);
                                     rowAlignment = (textPosition.X + (GameplayScreen.tertiaryGoalIcons.Length * (iconWidth + iconShim)));
                                     iconSequence = GameplayScreen.tertiaryGoalIcons;
                                     break;

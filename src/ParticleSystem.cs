@@ -24,7 +24,7 @@ namespace ElneNo
         private SpriteBatch spriteBatch;
 
         // Ranges that each new particle is picked from, set by the subclass.
-        protected Texture2D textureName;
+        protected Texture2D texture;
         protected float minInitialSpeed;
         protected float maxInitialSpeed;
         protected float minAcceleration;
@@ -48,13 +48,13 @@ namespace ElneNo
         /// static game handle instead.
         /// </summary>
         protected ParticleSystem(GameplayScreen game, int howManyEffects)
-            : base(GameStateManagementGame.GameName)
+            : base(GameStateManagementGame.Instance)
         {
             this.howManyEffects = howManyEffects;
         }
 
         /// <summary>
-        /// Sets textureName, the ranges, blendState and DrawOrder.
+        /// Sets texture, the ranges, blendState and DrawOrder.
         /// </summary>
         protected abstract void InitializeConstants();
 
@@ -165,7 +165,7 @@ namespace ElneNo
             RasterizerState oldRasterizerState = device.RasterizerState;
             SamplerState oldSamplerState = device.SamplerStates[0];
 
-            Vector2 origin = new Vector2(textureName.Width / 2, textureName.Height / 2);
+            Vector2 origin = new Vector2(texture.Width / 2, texture.Height / 2);
 
             spriteBatch.Begin(SpriteSortMode.Deferred, blendState);
             for (int i = 0; i < particles.Length; i++)
@@ -180,7 +180,7 @@ namespace ElneNo
                 float alpha = 4 * normalizedLifetime * (1 - normalizedLifetime);
                 float scale = p.Scale * (.75f + .25f * normalizedLifetime);
 
-                spriteBatch.Draw(textureName, p.Position, null, Color.White * alpha,
+                spriteBatch.Draw(texture, p.Position, null, Color.White * alpha,
                     p.Rotation, origin, scale, SpriteEffects.None, 0.0f);
             }
             spriteBatch.End();

@@ -20,9 +20,9 @@ namespace ElneNo
         private void CollisionCheck(int hitAnimation)
         {
             bool collided = false;                        
-            Vector3 nErrorPreventionVariable;
-            Quaternion nErrorPreventionVariable2;
-            Vector3 nErrorPreventionVariable3;
+            Vector3 translation;
+            Quaternion rotation;
+            Vector3 scale;
             float positionAdjustment = 0.0f;
             Matrix collisionOffsetMatrix;
 
@@ -289,21 +289,21 @@ namespace ElneNo
             {
                 // Decompose yields scale, rotation, then translation; only the translation is used
                 // as the sphere centre.
-                hitSurface.Decompose(out nErrorPreventionVariable3, out nErrorPreventionVariable2, out nErrorPreventionVariable);
-                bodyBoundingSphere.Center = nErrorPreventionVariable;
+                hitSurface.Decompose(out scale, out rotation, out translation);
+                bodyBoundingSphere.Center = translation;
 
                 // The ball sphere takes the foot's Z, and the other spheres reuse that Z, so the
                 // test is effectively two-dimensional in X and Y.
-                ball.ballBoundingSphere.Center = new Vector3(ball.ballPositionX, ball.ballPositionY, nErrorPreventionVariable.Z);
+                ball.ballBoundingSphere.Center = new Vector3(ball.ballPositionX, ball.ballPositionY, translation.Z);
 
-                hitSurface2.Decompose(out nErrorPreventionVariable3, out nErrorPreventionVariable2, out nErrorPreventionVariable);
-                bodyBoundingSphere2.Center = new Vector3(nErrorPreventionVariable.X, nErrorPreventionVariable.Y, ball.ballBoundingSphere.Center.Z);
+                hitSurface2.Decompose(out scale, out rotation, out translation);
+                bodyBoundingSphere2.Center = new Vector3(translation.X, translation.Y, ball.ballBoundingSphere.Center.Z);
 
-                hitSurface3.Decompose(out nErrorPreventionVariable3, out nErrorPreventionVariable2, out nErrorPreventionVariable);
-                bodyBoundingSphere3.Center = new Vector3(nErrorPreventionVariable.X, nErrorPreventionVariable.Y, ball.ballBoundingSphere.Center.Z);
+                hitSurface3.Decompose(out scale, out rotation, out translation);
+                bodyBoundingSphere3.Center = new Vector3(translation.X, translation.Y, ball.ballBoundingSphere.Center.Z);
 
-                hitSurface4.Decompose(out nErrorPreventionVariable3, out nErrorPreventionVariable2, out nErrorPreventionVariable);
-                bodyBoundingSphere4.Center = new Vector3(nErrorPreventionVariable.X, nErrorPreventionVariable.Y, ball.ballBoundingSphere.Center.Z);
+                hitSurface4.Decompose(out scale, out rotation, out translation);
+                bodyBoundingSphere4.Center = new Vector3(translation.X, translation.Y, ball.ballBoundingSphere.Center.Z);
 
                 // A hit registers on the first two spheres always, on spheres 3 and 4 only in
                 // extra-wide mode, and unconditionally while a stall is requested, animating or

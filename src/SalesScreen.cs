@@ -287,12 +287,12 @@ namespace ElneNo
 
             spriteBatch.Begin();
 
-            // Fade the popup alpha during transitions.
-            // alpha should range from 1 to 0 while in transition
+            // Slide the popup during transitions.
+            // transitionOffset should range from 1 to 0 while in transition
             // The formula below yields a value between 1 and 0 when coming in, 
             // and between 0 and 1 when going out.
             // This is for the Gauss transition
-            float alpha = (float)Math.Pow(TransitionPosition, 2);
+            float transitionOffset = (float)Math.Pow(TransitionPosition, 2);
             
             Vector2 titlePos;
             Vector2 salePostPos;
@@ -306,7 +306,7 @@ namespace ElneNo
                                 (ScreenManager.GraphicsDevice.Viewport.Height / 6.6f));
 
             // Transition going off screen
-            titlePos.Y -= alpha * 100;
+            titlePos.Y -= transitionOffset * 100;
 
             spriteBatch.Draw(SplashScreen.SaleScreenTitle, new Rectangle((int)titlePos.X, (int)titlePos.Y,
                                                   SplashScreen.SaleScreenTitle.Width, SplashScreen.SaleScreenTitle.Height),
@@ -324,11 +324,11 @@ namespace ElneNo
                 // Transition going off screen
                 if (ScreenState == ScreenState.Active)
                 {
-                    salePostPos.X -= alpha * 256;
+                    salePostPos.X -= transitionOffset * 256;
                 }
                 else
                 {
-                    salePostPos.X += alpha * 512;
+                    salePostPos.X += transitionOffset * 512;
                 }
 
                 // Y uses the same formula as salePostPos.Y, so only X moves with the transition.

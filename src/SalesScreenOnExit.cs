@@ -85,7 +85,7 @@ namespace ElneNo
             {
                 if (ExitGame != null)
                     ExitGame(this, new PlayerIndexEventArgs(playerIndex));
-                GameStateManagementGame.GameName.Exit();
+                GameStateManagementGame.Instance.Exit();
             }
 
             //if user presses Start button it brings up purchase buy icon
@@ -135,9 +135,9 @@ namespace ElneNo
         public void PurchaseFailed()
         {
             // Accepting this box opens the sign-in UI through PurchaseFailedMessageBoxAccepted.
-            MessageBoxScreen confirmExitMessageBox = new MessageBoxScreen("Please sign into Xbox Live with your Gold or Silver account.", MessageBoxScreen.ButtonType.PurchaseFailed);
-            confirmExitMessageBox.Accepted += PurchaseFailedMessageBoxAccepted;
-            ScreenManager.AddScreen(confirmExitMessageBox, ControllingPlayer);
+            MessageBoxScreen purchaseFailedMessageBox = new MessageBoxScreen("Please sign into Xbox Live with your Gold or Silver account.", MessageBoxScreen.ButtonType.PurchaseFailed);
+            purchaseFailedMessageBox.Accepted += PurchaseFailedMessageBoxAccepted;
+            ScreenManager.AddScreen(purchaseFailedMessageBox, ControllingPlayer);
         }
 
         /// <summary>
@@ -207,9 +207,9 @@ namespace ElneNo
             // Only X moves. This Y is the same expression as postersPosition.Y.
             spriteBatch.Draw(SplashScreen.SalePostCards, new Rectangle((int)postersPosition.X, (int)((ScreenManager.GraphicsDevice.Viewport.Height - SplashScreen.SalePostCards.Height) / 1.8f), SplashScreen.SalePostCards.Width, SplashScreen.SalePostCards.Height), Color.White);
 
-            Vector2 playerPosition = new Vector2(ScreenManager.GraphicsDevice.Viewport.TitleSafeArea.Left + 60, ScreenManager.GraphicsDevice.Viewport.TitleSafeArea.Top + 60);
+            Vector2 thankyouTextPosition = new Vector2(ScreenManager.GraphicsDevice.Viewport.TitleSafeArea.Left + 60, ScreenManager.GraphicsDevice.Viewport.TitleSafeArea.Top + 60);
             // draw the thank-you text
-            Vector2 exitTextPosition = font.MeasureString(thankyouText) / 2;
+            Vector2 thankyouTextOrigin = font.MeasureString(thankyouText) / 2;
             // TransitionAlpha runs from 0 to 255, and scaling White by it fades every channel. For
             // example, 128 gives about half strength.
             Color c = Color.White * (TransitionAlpha / 255f);
@@ -217,7 +217,7 @@ namespace ElneNo
             titlePosition.Y -= transitionOffset * 100;
             // With the origin at the text's centre, the -0.5 radian tilt (about 29 degrees) turns
             // around its middle. The text is placed 60 pixels inside the title-safe top-left.
-            spriteBatch.DrawString(font, thankyouText, playerPosition, c, -0.5f, exitTextPosition, scaleValue, SpriteEffects.None, 0);
+            spriteBatch.DrawString(font, thankyouText, thankyouTextPosition, c, -0.5f, thankyouTextOrigin, scaleValue, SpriteEffects.None, 0);
 
             // draw the EXIT button
             bottomRightCorner = new Vector2(ScreenManager.GraphicsDevice.Viewport.TitleSafeArea.Right, ScreenManager.GraphicsDevice.Viewport.TitleSafeArea.Bottom) - (font.MeasureString(exitButtonText) * buttonTextScale);

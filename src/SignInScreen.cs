@@ -343,8 +343,8 @@ namespace ElneNo
 
             Vector2 messagePosition;
             Vector2 stringSize;
-                float titleOpacityModifyer = .35f;
-                 float titleSizeModifyer = .7f;
+                float promptButtonScale = .35f;
+                 float promptTextScale = .7f;
             // TransitionPosition runs from 1 down to 0 while the screen comes on. Squaring it
             // eases the slide: at 0.5 the offset is 0.25 × 256 = 64 px to the left.
             float transitionOffset = (float)Math.Pow(TransitionPosition, 2);
@@ -377,27 +377,27 @@ namespace ElneNo
                     spriteBatch.Draw(SplashScreen.avatarSiluette, messagePosition, Color.White);
 
                     messagePosition = new Vector2(windowPositionLeft.X + SplashScreen.loginBoxTexture.Width / 2f, windowPositionLeft.Y + SplashScreen.loginBoxTexture.Height / 2 - 40);
-                    spriteBatch.DrawString(font, joinButtonText, messagePosition, Color.White, 0, Vector2.Zero, titleSizeModifyer, SpriteEffects.None, 0);
+                    spriteBatch.DrawString(font, joinButtonText, messagePosition, Color.White, 0, Vector2.Zero, promptTextScale, SpriteEffects.None, 0);
                     // buttonFont glyphs draw controller button icons. The (-34, -16) offset puts
                     // the icon left of the label and raises it.
-                    spriteBatch.DrawString(SplashScreen.buttonFont, "'", messagePosition + new Vector2(-34, -16), Color.White, 0, Vector2.Zero, titleOpacityModifyer, SpriteEffects.None, 0);
+                    spriteBatch.DrawString(SplashScreen.buttonFont, "'", messagePosition + new Vector2(-34, -16), Color.White, 0, Vector2.Zero, promptButtonScale, SpriteEffects.None, 0);
 
                     // Dividing the width by 3.5 starts the longer guest label further left, so it
                     // stays inside the box.
                     messagePosition = new Vector2(windowPositionLeft.X + SplashScreen.loginBoxTexture.Width / 3.5f, windowPositionLeft.Y + SplashScreen.loginBoxTexture.Height / 2 - 40);
                     messagePosition.Y += 40;
-                    spriteBatch.DrawString(font, guestButtonText, messagePosition, Color.White, 0, Vector2.Zero, titleSizeModifyer, SpriteEffects.None, 0);
-                    spriteBatch.DrawString(SplashScreen.buttonFont, "&", messagePosition + new Vector2(-34, -16), Color.White, 0, Vector2.Zero, titleOpacityModifyer, SpriteEffects.None, 0);
+                    spriteBatch.DrawString(font, guestButtonText, messagePosition, Color.White, 0, Vector2.Zero, promptTextScale, SpriteEffects.None, 0);
+                    spriteBatch.DrawString(SplashScreen.buttonFont, "&", messagePosition + new Vector2(-34, -16), Color.White, 0, Vector2.Zero, promptButtonScale, SpriteEffects.None, 0);
                     break;
                 case LoginBoxState.LoggedIn:
                     messagePosition = new Vector2(windowPositionLeft.X + SplashScreen.loginBoxTexture.Width / 2f, windowPositionLeft.Y + SplashScreen.loginBoxTexture.Height - 70);
-                    spriteBatch.DrawString(font, startButtonText, messagePosition, Color.White, 0, Vector2.Zero, titleSizeModifyer, SpriteEffects.None, 0);
-                    spriteBatch.DrawString(SplashScreen.buttonFont, "'", messagePosition + new Vector2(-34, -16), Color.White, 0, Vector2.Zero, titleOpacityModifyer, SpriteEffects.None, 0);
+                    spriteBatch.DrawString(font, startButtonText, messagePosition, Color.White, 0, Vector2.Zero, promptTextScale, SpriteEffects.None, 0);
+                    spriteBatch.DrawString(SplashScreen.buttonFont, "'", messagePosition + new Vector2(-34, -16), Color.White, 0, Vector2.Zero, promptButtonScale, SpriteEffects.None, 0);
 
                     messagePosition = new Vector2(windowPositionLeft.X + SplashScreen.loginBoxTexture.Width / 4.25f, windowPositionLeft.Y + SplashScreen.loginBoxTexture.Height - 70);
                     messagePosition.Y += 30;
-                    spriteBatch.DrawString(font, randomizeButtonText, messagePosition, Color.White, 0, Vector2.Zero, titleSizeModifyer, SpriteEffects.None, 0);
-                    spriteBatch.DrawString(SplashScreen.buttonFont, "&", messagePosition + new Vector2(-34, -16), Color.White, 0, Vector2.Zero, titleOpacityModifyer, SpriteEffects.None, 0);
+                    spriteBatch.DrawString(font, randomizeButtonText, messagePosition, Color.White, 0, Vector2.Zero, promptTextScale, SpriteEffects.None, 0);
+                    spriteBatch.DrawString(SplashScreen.buttonFont, "&", messagePosition + new Vector2(-34, -16), Color.White, 0, Vector2.Zero, promptButtonScale, SpriteEffects.None, 0);
                     break;
                 case LoginBoxState.Ready:
                     // Measuring READY centres it in the box at full scale.
@@ -419,23 +419,23 @@ namespace ElneNo
                         spriteBatch.Draw(SplashScreen.avatarSiluette, messagePosition, Color.White);
 
                         messagePosition = new Vector2(windowPositionRight.X + SplashScreen.loginBoxTexture.Width / 2f, windowPositionRight.Y + SplashScreen.loginBoxTexture.Height / 2 - 40);
-                        spriteBatch.DrawString(font, joinButtonText, messagePosition, Color.White, 0, Vector2.Zero, titleSizeModifyer, SpriteEffects.None, 0);
-                        spriteBatch.DrawString(SplashScreen.buttonFont, "'", messagePosition + new Vector2(-34, -16), Color.White, 0, Vector2.Zero, titleOpacityModifyer, SpriteEffects.None, 0);
+                        spriteBatch.DrawString(font, joinButtonText, messagePosition, Color.White, 0, Vector2.Zero, promptTextScale, SpriteEffects.None, 0);
+                        spriteBatch.DrawString(SplashScreen.buttonFont, "'", messagePosition + new Vector2(-34, -16), Color.White, 0, Vector2.Zero, promptButtonScale, SpriteEffects.None, 0);
 
                         messagePosition = new Vector2(windowPositionRight.X + SplashScreen.loginBoxTexture.Width / 3.5f, windowPositionRight.Y + SplashScreen.loginBoxTexture.Height / 2 - 40);
                         messagePosition.Y += 40;
-                        spriteBatch.DrawString(font, guestButtonText, messagePosition, Color.White, 0, Vector2.Zero, titleSizeModifyer, SpriteEffects.None, 0);
-                        spriteBatch.DrawString(SplashScreen.buttonFont, "&", messagePosition + new Vector2(-34, -16), Color.White, 0, Vector2.Zero, titleOpacityModifyer, SpriteEffects.None, 0);
+                        spriteBatch.DrawString(font, guestButtonText, messagePosition, Color.White, 0, Vector2.Zero, promptTextScale, SpriteEffects.None, 0);
+                        spriteBatch.DrawString(SplashScreen.buttonFont, "&", messagePosition + new Vector2(-34, -16), Color.White, 0, Vector2.Zero, promptButtonScale, SpriteEffects.None, 0);
                         break;
                     case LoginBoxState.LoggedIn:
                         messagePosition = new Vector2(windowPositionRight.X + SplashScreen.loginBoxTexture.Width / 2f, windowPositionRight.Y + SplashScreen.loginBoxTexture.Height - 70);
-                        spriteBatch.DrawString(font, startButtonText, messagePosition, Color.White, 0, Vector2.Zero, titleSizeModifyer, SpriteEffects.None, 0);
-                        spriteBatch.DrawString(SplashScreen.buttonFont, "'", messagePosition + new Vector2(-34, -16), Color.White, 0, Vector2.Zero, titleOpacityModifyer, SpriteEffects.None, 0);
+                        spriteBatch.DrawString(font, startButtonText, messagePosition, Color.White, 0, Vector2.Zero, promptTextScale, SpriteEffects.None, 0);
+                        spriteBatch.DrawString(SplashScreen.buttonFont, "'", messagePosition + new Vector2(-34, -16), Color.White, 0, Vector2.Zero, promptButtonScale, SpriteEffects.None, 0);
 
                         messagePosition = new Vector2(windowPositionRight.X + SplashScreen.loginBoxTexture.Width / 4.25f, windowPositionRight.Y + SplashScreen.loginBoxTexture.Height - 70);
                         messagePosition.Y += 30;
-                        spriteBatch.DrawString(font, randomizeButtonText, messagePosition, Color.White, 0, Vector2.Zero, titleSizeModifyer, SpriteEffects.None, 0);
-                        spriteBatch.DrawString(SplashScreen.buttonFont, "&", messagePosition + new Vector2(-34, -16), Color.White, 0, Vector2.Zero, titleOpacityModifyer, SpriteEffects.None, 0);
+                        spriteBatch.DrawString(font, randomizeButtonText, messagePosition, Color.White, 0, Vector2.Zero, promptTextScale, SpriteEffects.None, 0);
+                        spriteBatch.DrawString(SplashScreen.buttonFont, "&", messagePosition + new Vector2(-34, -16), Color.White, 0, Vector2.Zero, promptButtonScale, SpriteEffects.None, 0);
                         break;
                     case LoginBoxState.Ready:
                         // The Y value comes from the left window. Both windows share the same Y,
@@ -479,9 +479,9 @@ namespace ElneNo
 
             // The Back prompt sits at the bottom-left of the title-safe area so it stays visible
             // on TVs that crop the edges.
-            Vector2 joinButtonLocationPosition = new Vector2(titleSafeArea.Left, ScreenManager.GraphicsDevice.Viewport.TitleSafeArea.Bottom - ScreenManager.Font.MeasureString(backButtonText).Y * buttonTextScale);
-            spriteBatch.DrawString(SplashScreen.buttonFont, ")", joinButtonLocationPosition + new Vector2(0f, -20), Color.White, 0, Vector2.Zero, buttonScale, SpriteEffects.None, 0); // move back up because fonts are broken
-            spriteBatch.DrawString(ScreenManager.Font, backButtonText, joinButtonLocationPosition + new Vector2(36f, 0f), Color.White, 0, Vector2.Zero, buttonTextScale, SpriteEffects.None, 0);
+            Vector2 backButtonPosition = new Vector2(titleSafeArea.Left, ScreenManager.GraphicsDevice.Viewport.TitleSafeArea.Bottom - ScreenManager.Font.MeasureString(backButtonText).Y * buttonTextScale);
+            spriteBatch.DrawString(SplashScreen.buttonFont, ")", backButtonPosition + new Vector2(0f, -20), Color.White, 0, Vector2.Zero, buttonScale, SpriteEffects.None, 0); // move back up because fonts are broken
+            spriteBatch.DrawString(ScreenManager.Font, backButtonText, backButtonPosition + new Vector2(36f, 0f), Color.White, 0, Vector2.Zero, buttonTextScale, SpriteEffects.None, 0);
 
 
             spriteBatch.End();

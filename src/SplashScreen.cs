@@ -2097,7 +2097,7 @@ namespace ElneNo
 
                     // Load high-score(high-five)
                     #region Initialise High Score
-                    Storage st = Storage.Attach(GameStateManagementGame.GameName, false);
+                    Storage st = Storage.Attach(GameStateManagementGame.Instance, false);
                     st.HighscoresChanged += new EventHandler(HighscoresChanged);
                     st.LoadComplete += new EventHandler(st_LoadComplete);
                     st.NewHighscoreFound += new HighscoreEventHandler(st_NewHighscoreFound);

@@ -18,27 +18,27 @@ namespace ElneNo
             SplashScreen.multiplayerMenu = this;
 
             MenuEntry FootbagNETEntry = new MenuEntry("Footbag Net");
-            MenuEntry HeadToHeadEntry = new MenuEntry("Bomb Squad");
+            MenuEntry HotPotatoEntry = new MenuEntry("Bomb Squad");
             MenuEntry Head2HeadEntry = new MenuEntry("Head 2 Head");
             MenuEntry TeamFreestyleEntry = new MenuEntry("Team Freestyle");
             MenuEntry MainMenuEntry = new MenuEntry("Main Menu");
 
             TeamFreestyleEntry.Message = "Perform tricks together with a single footbag";
             Head2HeadEntry.Message = "Tournament competition using two separate footbags";
-            HeadToHeadEntry.Message = "Kick the bomb back to your opponent's side before it explodes";
+            HotPotatoEntry.Message = "Kick the bomb back to your opponent's side before it explodes";
             FootbagNETEntry.Message = "Compete in a game of Volleyball using a footbag";
             MainMenuEntry.Message = "Return to Main Menu";
 
             TeamFreestyleEntry.Selected += TeamFreestyleEntrySelected;
             FootbagNETEntry.Selected += NetEntrySelected;
             Head2HeadEntry.Selected += Head2HeadEntrySelected;
-            HeadToHeadEntry.Selected += HotPotatoEntrySelected;
+            HotPotatoEntry.Selected += HotPotatoEntrySelected;
             MainMenuEntry.Selected += MainMenuEntrySelected;
 
             // The order of these Add calls is the order shown on screen. It is not the order the
             // handlers are wired above.
             MenuEntries.Add(FootbagNETEntry);
-            MenuEntries.Add(HeadToHeadEntry);
+            MenuEntries.Add(HotPotatoEntry);
             MenuEntries.Add(Head2HeadEntry);
             MenuEntries.Add(TeamFreestyleEntry);
             MenuEntries.Add(MainMenuEntry);
