@@ -1453,7 +1453,7 @@ namespace ElneNo
                             message = "Continue";
                             // The prompt starts 30 pixels left of centre, and its glyph is 38
                             // pixels left of the text.
-                            position.X = ScreenManager.GraphicsDevice.Viewport.Width / 2 + (-30);
+                            position.X = ScreenManager.GraphicsDevice.Viewport.Width / 2 - 30;
                             position.Y = position.Y + 100;
                             spriteBatch.DrawString(spriteFont, message, position, Color.White, 0, Vector2.Zero, scale, SpriteEffects.None, 0);
                             spriteBatch.DrawString(SplashScreen.buttonFont, "'", position + new Vector2(-38, -20), Color.White, 0,
@@ -1608,7 +1608,7 @@ namespace ElneNo
 
                     scale = 0.75f;
                     message = "Try Again";
-                    position.X = ScreenManager.GraphicsDevice.Viewport.Width / 2 + (-30);
+                    position.X = ScreenManager.GraphicsDevice.Viewport.Width / 2 - 30;
                     position.Y = position.Y + 100;
                     spriteBatch.DrawString(spriteFont, message, position, Color.White, 0, Vector2.Zero, scale, SpriteEffects.None, 0);
                     spriteBatch.DrawString(SplashScreen.buttonFont, "'", position + new Vector2(-38, -20), Color.White, 0,

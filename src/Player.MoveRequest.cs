@@ -115,16 +115,10 @@ namespace ElneNo
             // gravity never move the ball downward this never exits.
             while (tempBallPositionY > tempFloorPositionOffset)
             {
-                float currAcceleration = 0.00f;
-
-                currAcceleration = tempGravity;
-
-
-
                 // X shrinks by velocityX each step, and gravity is added to velocityY before Y
                 // moves.
                 tempBallPositionX -= tempVelocityX;
-                tempVelocityY += currAcceleration;
+                tempVelocityY += tempGravity;
                 tempBallPositionY -= tempVelocityY;
             }
             return tempBallPositionX;
