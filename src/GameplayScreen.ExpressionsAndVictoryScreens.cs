@@ -367,7 +367,7 @@ namespace ElneNo
 
                         // The counter grows on every call. The continue prompt stays black and
                         // input is ignored until the counter passes three times transitionDelay.
-                        // With a transitionDelay of 20, that is the 61st call.
+                        // With a transitionDelay of 30, that is the 91st call.
                         transitionDelayCounter++;
 
                         continueButtonColor = Color.Black;

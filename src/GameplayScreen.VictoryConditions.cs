@@ -1097,8 +1097,7 @@ namespace ElneNo
                         primaryVictoryConditionCounter = playerArray[0].uniqueCalloutsPerformed; // retain the highest score the player has achieved
                     }
                     
-                    // The freestyle modes use the same end test as Hoops: time is at zero and
-                    // player 0 is out of play.
+                    // The freestyle modes end when time is at zero and player 0 is out of play.
                     if (timeRemaining == 0)
                     {
                         if (playerArray[0].ball.ballIsDead ||

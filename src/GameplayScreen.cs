@@ -194,8 +194,7 @@ namespace ElneNo
             GameStateManagementGame.Instance.Components.Add(explosion);
             smoke = new ExplosionSmokeParticleSystem(this, 2);
             GameStateManagementGame.Instance.Components.Add(smoke);
-            // The integer passed to these screen-owned systems is not explained by the shown code;
-            // keep the existing values when adding new ones.
+            // The integer is howManyEffects: how many bursts of the effect can be live at once.
             smokePlume = new SmokePlumeParticleSystem(this, 9);
             GameStateManagementGame.Instance.Components.Add(smokePlume);
             // The Particle3DSample systems load through SplashScreen.Content rather than this
