@@ -367,8 +367,8 @@ namespace ElneNo
                                                   Color.White, 0, Vector2.Zero, 0.8f, SpriteEffects.None, 0);
 
                             text = playerArray[winner].gamerTag;
-                            float name = scoreBoxRectangle.X + 50;
-                            spriteBatch.DrawString(ScreenManager.Font, text, new Vector2(name, ScreenManager.GraphicsDevice.Viewport.TitleSafeArea.Top + 280),
+                            float nameX = scoreBoxRectangle.X + 50;
+                            spriteBatch.DrawString(ScreenManager.Font, text, new Vector2(nameX, ScreenManager.GraphicsDevice.Viewport.TitleSafeArea.Top + 280),
                                                   Color.LightSteelBlue, 0, Vector2.Zero, 1.2f, SpriteEffects.None, 0);
 
                             // The "#,#" format turns zero into an empty string, so zero and
@@ -381,14 +381,14 @@ namespace ElneNo
                             {
                                 text = "" + playerArray[winner].totalPlayerScore;
                             }
-                            float score = name + nameLength + 50;
-                            spriteBatch.DrawString(ScreenManager.Font, text, new Vector2(score, ScreenManager.GraphicsDevice.Viewport.TitleSafeArea.Top + 280),
+                            float scoreX = nameX + nameLength + 50;
+                            spriteBatch.DrawString(ScreenManager.Font, text, new Vector2(scoreX, ScreenManager.GraphicsDevice.Viewport.TitleSafeArea.Top + 280),
                                                   Color.LightSteelBlue, 0, Vector2.Zero, 1.2f, SpriteEffects.None, 0);
 
 
                             text = playerArray[loser].gamerTag;
-                            name = scoreBoxRectangle.X + 50;
-                            spriteBatch.DrawString(ScreenManager.Font, text, new Vector2(name, ScreenManager.GraphicsDevice.Viewport.TitleSafeArea.Top + 340),
+                            nameX = scoreBoxRectangle.X + 50;
+                            spriteBatch.DrawString(ScreenManager.Font, text, new Vector2(nameX, ScreenManager.GraphicsDevice.Viewport.TitleSafeArea.Top + 340),
                                                   Color.LightSteelBlue, 0, Vector2.Zero, 1.2f, SpriteEffects.None, 0);
 
                             // This uses the same zero guard as the winner's score.
@@ -402,8 +402,8 @@ namespace ElneNo
                             }
                             // The loser's score is right-aligned to the right edge of the winner's
                             // score column. Its own measured width is subtracted from that edge.
-                            score = name + nameLength + 50 + scoreLength - ScreenManager.Font.MeasureString(text).X * 1.2f;
-                            spriteBatch.DrawString(ScreenManager.Font, text, new Vector2(score, ScreenManager.GraphicsDevice.Viewport.TitleSafeArea.Top + 340),
+                            scoreX = nameX + nameLength + 50 + scoreLength - ScreenManager.Font.MeasureString(text).X * 1.2f;
+                            spriteBatch.DrawString(ScreenManager.Font, text, new Vector2(scoreX, ScreenManager.GraphicsDevice.Viewport.TitleSafeArea.Top + 340),
                                                   Color.LightSteelBlue, 0, Vector2.Zero, 1.2f, SpriteEffects.None, 0);
 
                             text = "Continue";
@@ -516,8 +516,8 @@ namespace ElneNo
                                                   Color.White, 0, Vector2.Zero, 0.8f, SpriteEffects.None, 0);
 
                             text = playerArray[winner].gamerTag;
-                            float name = scoreBoxRectangle.X + 50;
-                            spriteBatch.DrawString(ScreenManager.Font, text, new Vector2(name, ScreenManager.GraphicsDevice.Viewport.TitleSafeArea.Top + 280),
+                            float nameX = scoreBoxRectangle.X + 50;
+                            spriteBatch.DrawString(ScreenManager.Font, text, new Vector2(nameX, ScreenManager.GraphicsDevice.Viewport.TitleSafeArea.Top + 280),
                                                   Color.LightSteelBlue, 0, Vector2.Zero, 1.2f, SpriteEffects.None, 0);
 
                             if (winner == 0)
@@ -528,14 +528,14 @@ namespace ElneNo
                             {
                                 text = "" + netScorePlayer1;
                             }
-                            float score = name + nameLength + 50;
-                            spriteBatch.DrawString(ScreenManager.Font, text, new Vector2(score, ScreenManager.GraphicsDevice.Viewport.TitleSafeArea.Top + 280),
+                            float scoreX = nameX + nameLength + 50;
+                            spriteBatch.DrawString(ScreenManager.Font, text, new Vector2(scoreX, ScreenManager.GraphicsDevice.Viewport.TitleSafeArea.Top + 280),
                                                   Color.LightSteelBlue, 0, Vector2.Zero, 1.2f, SpriteEffects.None, 0);
 
 
                             text = playerArray[loser].gamerTag;
-                            name = scoreBoxRectangle.X + 50;
-                            spriteBatch.DrawString(ScreenManager.Font, text, new Vector2(name, ScreenManager.GraphicsDevice.Viewport.TitleSafeArea.Top + 340),
+                            nameX = scoreBoxRectangle.X + 50;
+                            spriteBatch.DrawString(ScreenManager.Font, text, new Vector2(nameX, ScreenManager.GraphicsDevice.Viewport.TitleSafeArea.Top + 340),
                                                   Color.LightSteelBlue, 0, Vector2.Zero, 1.2f, SpriteEffects.None, 0);
 
                             if (loser == 0)
@@ -548,8 +548,8 @@ namespace ElneNo
                             }
                             // This uses the same right alignment as head-to-head, measured against
                             // the winner's net score.
-                            score = name + nameLength + 50 + scoreLength - ScreenManager.Font.MeasureString(text).X * 1.2f;
-                            spriteBatch.DrawString(ScreenManager.Font, text, new Vector2(score, ScreenManager.GraphicsDevice.Viewport.TitleSafeArea.Top + 340),
+                            scoreX = nameX + nameLength + 50 + scoreLength - ScreenManager.Font.MeasureString(text).X * 1.2f;
+                            spriteBatch.DrawString(ScreenManager.Font, text, new Vector2(scoreX, ScreenManager.GraphicsDevice.Viewport.TitleSafeArea.Top + 340),
                                                   Color.LightSteelBlue, 0, Vector2.Zero, 1.2f, SpriteEffects.None, 0);
 
                             text = "Continue";
@@ -722,8 +722,8 @@ namespace ElneNo
                         {
                             text = playerArray[winner].gamerTag;
                         }
-                        float name = scoreBoxRectangle.X + 50;
-                        spriteBatch.DrawString(ScreenManager.Font, text, new Vector2(name, ScreenManager.GraphicsDevice.Viewport.TitleSafeArea.Top + 280),
+                        float nameX = scoreBoxRectangle.X + 50;
+                        spriteBatch.DrawString(ScreenManager.Font, text, new Vector2(nameX, ScreenManager.GraphicsDevice.Viewport.TitleSafeArea.Top + 280),
                                               Color.LightSteelBlue, 0, Vector2.Zero, 1.2f, SpriteEffects.None, 0);
 
                         // On a tie, the top score comes from player 1. The two values are equal,
@@ -736,8 +736,8 @@ namespace ElneNo
                         {
                             text = "" + bombScorePlayer1;
                         }
-                        float score = name + nameLength + 50;
-                        spriteBatch.DrawString(ScreenManager.Font, text, new Vector2(score, ScreenManager.GraphicsDevice.Viewport.TitleSafeArea.Top + 280),
+                        float scoreX = nameX + nameLength + 50;
+                        spriteBatch.DrawString(ScreenManager.Font, text, new Vector2(scoreX, ScreenManager.GraphicsDevice.Viewport.TitleSafeArea.Top + 280),
                                               Color.LightSteelBlue, 0, Vector2.Zero, 1.2f, SpriteEffects.None, 0);
 
 
@@ -753,8 +753,8 @@ namespace ElneNo
                         {
                             text = playerArray[loser].gamerTag;
                         }
-                        name = scoreBoxRectangle.X + 50;
-                        spriteBatch.DrawString(ScreenManager.Font, text, new Vector2(name, ScreenManager.GraphicsDevice.Viewport.TitleSafeArea.Top + 340),
+                        nameX = scoreBoxRectangle.X + 50;
+                        spriteBatch.DrawString(ScreenManager.Font, text, new Vector2(nameX, ScreenManager.GraphicsDevice.Viewport.TitleSafeArea.Top + 340),
                                               Color.LightSteelBlue, 0, Vector2.Zero, 1.2f, SpriteEffects.None, 0);
 
                         if (bombScorePlayer0 > bombScorePlayer1)
@@ -767,8 +767,8 @@ namespace ElneNo
                         }
                         // This uses the same right alignment, measured against the column width
                         // from the round winner's total.
-                        score = name + nameLength + 50 + scoreLength - ScreenManager.Font.MeasureString(text).X * 1.2f;
-                        spriteBatch.DrawString(ScreenManager.Font, text, new Vector2(score, ScreenManager.GraphicsDevice.Viewport.TitleSafeArea.Top + 340),
+                        scoreX = nameX + nameLength + 50 + scoreLength - ScreenManager.Font.MeasureString(text).X * 1.2f;
+                        spriteBatch.DrawString(ScreenManager.Font, text, new Vector2(scoreX, ScreenManager.GraphicsDevice.Viewport.TitleSafeArea.Top + 340),
                                               Color.LightSteelBlue, 0, Vector2.Zero, 1.2f, SpriteEffects.None, 0);
 
                         text = "Continue";
